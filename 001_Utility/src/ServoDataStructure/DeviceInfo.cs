@@ -226,6 +226,7 @@ namespace Utility.ServoDataStructure
             Normal = 49,
             LowPressure = 50,
             OneForNAxis = 51,
+            DS3 = 49,
         }
 
         /// <summary>
@@ -255,6 +256,8 @@ namespace Utility.ServoDataStructure
             DM5K = 0x02,
             DS5N = 60,
             DS5P = 64,
+            DS3E = 0x1D,
+            DS3_E = 0x1C,
         }
         #endregion
     }

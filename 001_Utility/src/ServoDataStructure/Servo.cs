@@ -407,7 +407,7 @@ namespace Utility.ServoDataStructure
             string str = "";
             // The high byte is built from the group letter digit followed by the second character,
             // read as hex. For example "P2-05" gives "02", then 0x0200 once shifted.
-            switch (SerialNumber[0])
+            switch (item.SerialNumber[0])
             {
                 case 'P'://0
                     str = "0";
@@ -422,7 +422,7 @@ namespace Utility.ServoDataStructure
             }
 
             // Any prefix other than P, U or F adds no digit, so only the second character is used.
-            str = str + SerialNumber[1];
+            str = str + item.SerialNumber[1];
 
             ushort address = Convert.ToByte(str, 16);
 
@@ -431,9 +431,9 @@ namespace Utility.ServoDataStructure
             // nor "～", and as two digits otherwise. It is decimal and is converted to hex for the
             // low byte, so "P2-05" gives 0x0205 and "P2-10" gives 0x020A. A three-digit index
             // above 255 makes the Convert.ToByte call throw.
-            var tmp = SerialNumber.Length > 5 && SerialNumber.Substring(5, 1) != "." && SerialNumber.Substring(5, 1) != "～"
-                ? Convert.ToString(Convert.ToUInt32(SerialNumber.Substring(3, 3)), 16)
-                : Convert.ToString(Convert.ToUInt32(SerialNumber.Substring(3, 2)), 16);
+            var tmp = item.SerialNumber.Length > 5 && item.SerialNumber.Substring(5, 1) != "." && item.SerialNumber.Substring(5, 1) != "～"
+                ? Convert.ToString(Convert.ToUInt32(item.SerialNumber.Substring(3, 3)), 16)
+                : Convert.ToString(Convert.ToUInt32(item.SerialNumber.Substring(3, 2)), 16);
             address += Convert.ToByte(tmp, 16);
             item.ModbusAddress = address;
         }
