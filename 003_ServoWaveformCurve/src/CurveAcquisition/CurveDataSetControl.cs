@@ -8,6 +8,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
     using Utility;
     using ServoWaveformCurve.Definition;
+    using ServoDataStructure = Utility.ServoDataStructure;
 
     public partial class CurveDataSetControl : UserControl
     {
