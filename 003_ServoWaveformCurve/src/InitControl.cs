@@ -90,6 +90,8 @@ namespace ServoWaveformCurve
             {
                 new ItemStruct(Lang.Tr("上升沿"), 0),
                 new ItemStruct(Lang.Tr("下降沿"), 1),
+                new ItemStruct(Lang.Tr("高于阈值"), 2),
+                new ItemStruct(Lang.Tr("低于阈值"), 3),
             });
         }
     }
