@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoNetworkDebug
 {

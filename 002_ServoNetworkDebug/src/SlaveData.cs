@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoNetworkDebug {
     /// <summary>
