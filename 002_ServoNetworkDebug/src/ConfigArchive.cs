@@ -29,6 +29,11 @@ namespace ServoNetworkDebug
             EntryFileNames.Sort(System.StringComparer.Ordinal);
         }
 
+        internal bool Exists(string name)
+        {
+            return EntryFileNames.Contains(name) || File.Exists(Path.Combine(_configDir, name));
+        }
+
         /// <summary> Reads name with XmlSerializer: from the archive if it is an entry, else from config/. </summary>
         internal T Load<T>(string name)
         {
