@@ -168,6 +168,51 @@ namespace Tests
             File.Delete(path);
         }
 
+        private static T ReadConfig<T>(string name) where T : new()
+        {
+            object o = new T();
+            Assert.True(XMLFile.Read(ref o, Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "config", name)));
+            return (T)o;
+        }
+
+        [Fact]
+        public void TextsTranslateThroughTheLanguagePack()
+        {
+            // Lang.Init reads the pack beside the program; the test host is elsewhere, so the
+            // pack is read and added as Init's reader does.
+            var pairs = new List<string>();
+            ReadConfig<List<LanguagePackage>>("LanguagePack.xml").ForEach(p => { pairs.Add(p.CH_String); pairs.Add(p.EN_String); });
+            Lang.Add(pairs);
+            Assert.Equal("当前网络无EtherCAT设备", Lang.Tr("当前网络无EtherCAT设备"));
+            try
+            {
+                Lang.Nation = Lang.N_EN;
+                Assert.Equal("No EtherCAT device on the network", Lang.Tr("当前网络无EtherCAT设备"));
+                Assert.Equal("无此文本", Lang.Tr("无此文本"));
+            }
+            finally
+            {
+                Lang.Nation = Lang.N_ZH;
+            }
+        }
+
+        [Fact]
+        public void AlarmStatusAndSamplingTablesLoad()
+        {
+            Comm.GetAllServoAlarm = name => ReadConfig<AllServoAlarm>(name);
+            Comm.GetAutoTuneParas = (name, oldName) => ReadConfig<AutoTuneParas>(name);
+            Comm.GetSampRegConfig = name => ReadConfig<SampRegConfig>(name);
+            var alarms = new AllServoAlarm();
+            alarms.ReadFromXml();
+            Assert.NotEmpty(alarms.AlarmLists);
+            var status = new AutoTuneParas();
+            status.ReadStatusRegisterTypeXml();
+            Assert.Contains(status.AllRegisterTypes, r => r.SerialNumber == "UF-10");
+            var channels = new RealRegConfig();
+            channels.ReadSampRegs();
+            Assert.Contains(channels.Serials.Find(s => s.SerialName == "DS5C").Regs, r => r.Value == 0x0302);
+        }
+
         [Fact]
         public void ChannelSetUpMergesTheDrives()
         {
