@@ -35,6 +35,13 @@ namespace ServoNetworkDebug
             this.btnReadStatus = new System.Windows.Forms.ToolStripButton();
             this.btnWrite = new System.Windows.Forms.ToolStripButton();
             this.btnRestore = new System.Windows.Forms.ToolStripButton();
+            this.btnSave = new System.Windows.Forms.ToolStripButton();
+            this.btnDownload = new System.Windows.Forms.ToolStripButton();
+            this.btnCompare = new System.Windows.Forms.ToolStripButton();
+            this.btnCopy = new System.Windows.Forms.ToolStripButton();
+            this.btnEeprom = new System.Windows.Forms.ToolStripButton();
+            this.btnTrialRun = new System.Windows.Forms.ToolStripButton();
+            this.btnMonitor = new System.Windows.Forms.ToolStripButton();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.treeSlaves = new System.Windows.Forms.TreeView();
             this.gridParams = new System.Windows.Forms.DataGridView();
@@ -60,7 +67,14 @@ namespace ServoNetworkDebug
             this.btnReadSelected,
             this.btnReadStatus,
             this.btnWrite,
-            this.btnRestore});
+            this.btnRestore,
+            this.btnSave,
+            this.btnDownload,
+            this.btnCompare,
+            this.btnCopy,
+            this.btnEeprom,
+            this.btnTrialRun,
+            this.btnMonitor});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(884, 25);
@@ -107,6 +121,55 @@ namespace ServoNetworkDebug
             this.btnRestore.Name = "btnRestore";
             this.btnRestore.Text = "恢复出厂";
             this.btnRestore.Click += new System.EventHandler(this.btnRestore_Click);
+            // 
+            // btnSave
+            // 
+            this.btnSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Text = "保存文件";
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            // 
+            // btnDownload
+            // 
+            this.btnDownload.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnDownload.Name = "btnDownload";
+            this.btnDownload.Text = "下载文件";
+            this.btnDownload.Click += new System.EventHandler(this.btnDownload_Click);
+            // 
+            // btnCompare
+            // 
+            this.btnCompare.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnCompare.Name = "btnCompare";
+            this.btnCompare.Text = "参数比较";
+            this.btnCompare.Click += new System.EventHandler(this.btnCompare_Click);
+            // 
+            // btnCopy
+            // 
+            this.btnCopy.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnCopy.Name = "btnCopy";
+            this.btnCopy.Text = "参数复制";
+            this.btnCopy.Click += new System.EventHandler(this.btnCopy_Click);
+            // 
+            // btnEeprom
+            // 
+            this.btnEeprom.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnEeprom.Name = "btnEeprom";
+            this.btnEeprom.Text = "更新EEPROM";
+            this.btnEeprom.Click += new System.EventHandler(this.btnEeprom_Click);
+            // 
+            // btnTrialRun
+            // 
+            this.btnTrialRun.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnTrialRun.Name = "btnTrialRun";
+            this.btnTrialRun.Text = "试运行";
+            this.btnTrialRun.Click += new System.EventHandler(this.btnTrialRun_Click);
+            // 
+            // btnMonitor
+            // 
+            this.btnMonitor.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnMonitor.Name = "btnMonitor";
+            this.btnMonitor.Text = "监控";
+            this.btnMonitor.Click += new System.EventHandler(this.btnMonitor_Click);
             // 
             // splitContainer1
             // 
@@ -226,6 +289,13 @@ namespace ServoNetworkDebug
         private System.Windows.Forms.ToolStripButton btnReadStatus;
         private System.Windows.Forms.ToolStripButton btnWrite;
         private System.Windows.Forms.ToolStripButton btnRestore;
+        private System.Windows.Forms.ToolStripButton btnSave;
+        private System.Windows.Forms.ToolStripButton btnDownload;
+        private System.Windows.Forms.ToolStripButton btnCompare;
+        private System.Windows.Forms.ToolStripButton btnCopy;
+        private System.Windows.Forms.ToolStripButton btnEeprom;
+        private System.Windows.Forms.ToolStripButton btnTrialRun;
+        private System.Windows.Forms.ToolStripButton btnMonitor;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.TreeView treeSlaves;
         private System.Windows.Forms.DataGridView gridParams;

@@ -17,7 +17,7 @@ namespace ServoNetworkDebug.Jobs
     internal partial class MonitorForm : Form
     {
         /// <summary> Channel codes of speed feedback and current feedback (both FLOAT), the ones CalcCurveData scales. </summary>
-        internal const short SpeedChannel = 0x0301;
+        internal const short SpeedChannel = 0x0302;
 
         internal const short CurrentChannel = 0x0502;
 

@@ -142,6 +142,7 @@ namespace ServoNetworkDebug.Other
                 }
 
             }
+            NetworkManager.IsCancel = false;
             DialogResult = DialogResult.OK; 
             Close();
         }
@@ -229,6 +230,7 @@ namespace ServoNetworkDebug.Other
             {
                 DialogResult = DialogResult.Cancel;              
             }
+            NetworkManager.IsCancel = false;
             Close();
         }
 
