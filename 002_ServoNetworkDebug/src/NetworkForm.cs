@@ -15,7 +15,7 @@ namespace ServoNetworkDebug
     /// </summary>
     internal partial class NetworkForm : Form
     {
-        private readonly NetworkManager _network = new NetworkManager();
+        internal readonly NetworkManager _network = new NetworkManager();
 
         private bool _isScanned;
 

@@ -270,6 +270,8 @@ namespace ServoNetworkDebug
         {
             foreach (var server in ServoList.Keys)
             {
+                if (!tmpPLists.ContainsKey(server))
+                    continue;
                 ServoList[server].ServoParamValue.Clear();
                 if (tmpPLists.ContainsKey(server))
                     ServoList[server].ServoParamValue.AddRange(tmpPLists[server]);
@@ -336,8 +338,7 @@ namespace ServoNetworkDebug
                         return false;
                 }
             }
-            // Buffered values replace each servo's parameter lists only after all reads succeeded;
-            // servos without buffered data are left with cleared lists.
+            // Buffered values replace each servo's parameter lists only after all reads succeeded.
             DealReadData();
             errMsg = errMsg2;
             isCommandError = false;

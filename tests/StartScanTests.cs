@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ServoNetworkDebug;
+using ServoNetworkDebug.Communication;
+using ServoNetworkDebug.Other;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Answers the dialogs the window opens while a command runs: picks the first network card, records
+    /// and closes message boxes (clicking OK when Confirm is set) and clicks Cancel on a progress dialog
+    /// when CancelProgress is set.
+    /// </summary>
+    internal sealed class DialogPump : IDisposable
+    {
+        private readonly Timer _timer = new Timer { Interval = 1 };
+        internal readonly List<string> Messages = new List<string>();
+        internal bool Confirm;
+        internal bool CancelProgress;
+
+        internal DialogPump()
+        {
+            _timer.Tick += (s, e) => Answer();
+            _timer.Start();
+        }
+
+        private void Answer()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form is NetCardSelectionForm)
+                {
+                    Click(form, "确定");
+                }
+                else if (form.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                    if (!Confirm || !Click(form, "OK"))
+                    {
+                        form.Close();
+                    }
+                }
+                else if (form is ProgressForm && CancelProgress && Click(form, "取消"))
+                {
+                    CancelProgress = false;
+                }
+            }
+        }
+
+        private static bool Click(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button && c.Text == text)
+                {
+                    ((Button)c).PerformClick();
+                    return true;
+                }
+                if (Click(c, text))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+
+    public class StartScanTests : IDisposable
+    {
+        private readonly NetworkForm _form;
+        private readonly string _networkFile = Path.GetTempFileName();
+
+        public StartScanTests()
+        {
+            var folder = Path.GetDirectoryName(typeof(NetworkForm).Assembly.Location);
+            // A fresh copy of the stand-in's network for each test: the stand-in reloads it at ec_init.
+            File.Copy(Path.Combine(folder, "network.txt"), _networkFile, true);
+            Environment.SetEnvironmentVariable("ECMASTER_NETWORK", _networkFile);
+            Program.InitData(folder);
+            _form = new NetworkForm();
+            _form.Show();
+        }
+
+        public void Dispose()
+        {
+            _form.Close();
+            Environment.SetEnvironmentVariable("ECMASTER_NETWORK", null);
+            File.Delete(_networkFile);
+        }
+
+        private T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                var found = c.GetType() == typeof(T) ? (T)c : Find<T>(c);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private List<string> Run(string command, bool confirm = false, bool cancel = false)
+        {
+            using (var pump = new DialogPump { Confirm = confirm, CancelProgress = cancel })
+            {
+                Find<ToolStrip>(_form).Items.Cast<ToolStripItem>().First(i => i.Text == command).PerformClick();
+                Application.DoEvents();
+                return pump.Messages;
+            }
+        }
+
+        private TreeView Tree
+        {
+            get { return Find<TreeView>(_form); }
+        }
+
+        private DataGridViewRow Row(string serialNumber)
+        {
+            return Find<DataGridView>(_form).Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == serialNumber);
+        }
+
+        private static short Register(ushort slave, ushort address)
+        {
+            short value;
+            Assert.Equal(ErrorCode.Success, EthernetComm.Read(slave, 0, address, out value));
+            return value;
+        }
+
+        [Fact]
+        public void WindowOpensWithItsCommands()
+        {
+            var commands = Find<ToolStrip>(_form).Items.Cast<ToolStripItem>().Select(i => i.Text).ToList();
+            Assert.Equal(new[] { "扫描", "读取全部", "读取选中", "读取状态", "写入修改", "恢复出厂" }, commands);
+            Assert.NotNull(Tree);
+        }
+
+        [Fact]
+        public void ScanIdentifiesBothDrivesAndReadsTheirValues()
+        {
+            Assert.Empty(Run("扫描"));
+
+            var nodes = Tree.Nodes[0].Nodes.Cast<TreeNode>().ToList();
+            Assert.Equal("驱动器", Tree.Nodes[0].Text);
+            Assert.Equal(new[] { "ID-1：DS5C-20P4-PTA 3710", "ID-2：DS5C-20P4-PTA 3720", "ID-3：非设备" }, nodes.Select(n => n.Text));
+            Assert.Equal(Color.Silver, nodes[2].BackColor);
+
+            var servo = _form._network.ServoList[2];
+            Assert.Equal("MS6H-60C30CB", servo.ServoInfo.MotorBaiscInfos[0].Motormodel);
+            Assert.Equal(3, servo.ParameterGroupInfo.Count);
+            Assert.Contains(servo.ServoParamValue, p => p.SerialNumber == "P0-13" && p.Value == 1);
+            Assert.Contains(servo.ServoUGroupParamValue, p => p.SerialNumber == "U0-00");
+            // Motor-derived default: P3-14 = the motor's maximum speed.
+            Assert.Contains(servo.DefaultParamValue, p => p.SerialNumber == "P3-14" && p.Value == 6000);
+            // The table shows the first drive's overview group with its values.
+            Assert.Equal("1", Row("P0-13").Cells[2].Value);
+        }
+
+        [Fact]
+        public void ScanOfAnEmptyNetworkSaysSo()
+        {
+            File.WriteAllText(_networkFile, "# no slaves\n");
+            Assert.Equal(new[] { "当前网络无EtherCAT设备" }, Run("扫描"));
+            Assert.Empty(Tree.Nodes);
+        }
+
+        [Fact]
+        public void ReadAgainSelectedAllAndCancel()
+        {
+            Run("扫描");
+            EthernetComm.Write(1, 0, 0x000D, 7);
+            EthernetComm.Write(2, 0, 0x000D, 9);
+
+            Assert.Empty(Run("读取选中"));
+            Assert.Equal("7", Row("P0-13").Cells[2].Value);
+            // The drive not read keeps its values.
+            Assert.Contains(_form._network.ServoList[2].ServoParamValue, p => p.SerialNumber == "P0-13" && p.Value == 1);
+
+            Assert.Equal(new[] { "取消成功" }, Run("读取全部", cancel: true));
+            Assert.True(_form._network.IsCancelAndRestore);
+            Assert.False(NetworkManager.IsCancel);
+
+            Assert.Empty(Run("读取全部"));
+            Assert.Contains(_form._network.ServoList[2].ServoParamValue, p => p.SerialNumber == "P0-13" && p.Value == 9);
+            Assert.False(_form._network.IsCancelAndRestore);
+        }
+
+        [Fact]
+        public void ReadStatusShowsEachDrive()
+        {
+            Run("扫描");
+            EthernetComm.Write(2, 0, 0x1F0A, 1 << 1);
+            Run("读取状态");
+            Assert.Equal("ID-1：待机    ID-2：运行", Find<StatusStrip>(_form).Items[0].Text);
+        }
+
+        [Fact]
+        public void EditedValueIsWrittenAndDriveRestored()
+        {
+            Run("扫描");
+            var grid = Find<DataGridView>(_form);
+            grid.CurrentCell = Row("P0-13").Cells[2];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "5";
+            grid.EndEdit();
+
+            var pending = _form.SelectedServo.GetWriteParameter().Group;
+            Assert.Equal("P0-13", Assert.Single(pending).SerialNumber);
+            Assert.Equal(5, pending[0].ComparaData);
+
+            var messages = Run("写入修改");
+            Assert.StartsWith("参数写入成功！", Assert.Single(messages));
+            Assert.Equal(5, Register(1, 0x000D));
+            Assert.Empty(_form.SelectedServo.GetWriteParameter().Group);
+
+            Assert.Equal(new[] { "确定将ID-1：DS5C-20P4-PTA 3710恢复出厂设置？", "恢复出厂设置完成，请重新上电后再扫描" }, Run("恢复出厂", confirm: true));
+            Assert.Equal(1, Register(1, 0x2001));
+        }
+    }
+}
