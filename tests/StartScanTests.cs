@@ -158,12 +158,12 @@ namespace Tests
             Assert.Equal(Color.Silver, nodes[2].BackColor);
 
             var servo = _form._network.ServoList[2];
-            Assert.Equal("MS6H-60C30CB", servo.ServoInfo.MotorBaiscInfos[0].Motormodel);
+            Assert.Equal("M60-0.2kW-3000rpm-17bit", servo.ServoInfo.MotorBaiscInfos[0].Motormodel);
             Assert.Equal(3, servo.ParameterGroupInfo.Count);
-            Assert.Contains(servo.ServoParamValue, p => p.SerialNumber == "P0-13" && p.Value == 1);
-            Assert.Contains(servo.ServoUGroupParamValue, p => p.SerialNumber == "U0-00");
-            // Motor-derived default: P3-14 = the motor's maximum speed.
-            Assert.Contains(servo.DefaultParamValue, p => p.SerialNumber == "P3-14" && p.Value == 6000);
+            Assert.Contains(servo.ServoParamValue, p => p.SerialNumber == "P3-33" && p.Value == 80);
+            Assert.Contains(servo.ServoUGroupParamValue, p => p.SerialNumber == "U1-53");
+            // Motor-derived default: P2-17 = rated speed / 3 (the file says 500).
+            Assert.Contains(servo.DefaultParamValue, p => p.SerialNumber == "P2-17" && p.Value == 1000);
             // The table shows the first drive's overview group with its values.
             Assert.Equal("1", Row("P0-13").Cells[2].Value);
         }
