@@ -199,9 +199,7 @@ namespace Tests
         [Fact]
         public void AlarmStatusAndSamplingTablesLoad()
         {
-            Comm.GetAllServoAlarm = name => ReadConfig<AllServoAlarm>(name);
-            Comm.GetAutoTuneParas = (name, oldName) => ReadConfig<AutoTuneParas>(name);
-            Comm.GetSampRegConfig = name => ReadConfig<SampRegConfig>(name);
+            ServoNetworkDebug.Program.InitData(System.AppDomain.CurrentDomain.BaseDirectory);
             var alarms = new AllServoAlarm();
             alarms.ReadFromXml();
             Assert.NotEmpty(alarms.AlarmLists);
