@@ -5,6 +5,7 @@
  * its path differs from the one loaded. Each slave keeps 16-bit registers in memory per axis:
  * a read answers what was preset or written (unset registers read 0), a write stores, an EEPROM
  * write stores a word. A station that is not in the file does not answer (wkc 0).
+ * 0x1F09 answers the register whose address was last written to 0x2E04.
  * Sampling: 0x1F15 answers 1 (done), 0x1F16 the byte count of P8-18 (0x0812) records of the
  * channels set in P8-00..P8-15 (0x0800..0x080F), 0x4000 onward those records.
  *
@@ -171,6 +172,8 @@ static short sample_word(short *r, int word)
 static short read_register(unsigned short slave, unsigned char axis, unsigned int address)
 {
     short *r = regs[slave][axis];
+    if (address == 0x1F09) /* indirect read of the register whose address was written to 0x2E04 */
+        return r[(unsigned short)r[0x2E04]];
     if (address == 0x1F15)
         return 1;
     if (address == 0x1F16)
