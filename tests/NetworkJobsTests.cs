@@ -301,19 +301,21 @@ namespace Tests
         [Fact]
         public void CompareListsTheDifferingParameters()
         {
-            ScanWith(2, 0x000D, 3);
+            ScanWith(2, 0x000D, 3, 1, 0x030E, 5000);
             Select(1);
-            var row = Assert.Single(Compare("两台驱动器"));
-            Assert.Equal(new object[] { "ID-1：DS5C-20P4-PTA", "Axis-1", "P0-13", "电子齿轮比分子", 1, 3 }, row);
+            // P3-33 has another default at firmware 3720, which the stand-in's station 2 holds.
+            var rows = Compare("两台驱动器");
+            Assert.Equal(new[] { "P0-13", "P3-14", "P3-33" }, rows.Select(r => (string)r[2]));
+            Assert.Equal(new object[] { "ID-1：DS5C-20P4-PTA", "Axis-1", "P0-13", "电子齿轮比分子", 1, 3 }, rows[0]);
 
             // P0-13 is 1 on the drive and its default; P3-14 defaults to the motor's maximum speed.
             var defaults = Compare("默认值");
             Assert.DoesNotContain(defaults, r => (string)r[2] == "P0-13");
-            Assert.Contains(defaults, r => (string)r[2] == "P3-14" && (int)r[5] == 6000);
+            Assert.Contains(defaults, r => (string)r[2] == "P3-14" && (int)r[4] == 5000 && (int)r[5] == 6000);
 
             var path = SaveFile();
             ScanWith(2, 0x000D, 8);
-            row = Assert.Single(Compare("文件", path));
+            var row = Assert.Single(Compare("文件", path));
             Assert.Equal(new object[] { "ID-2：DS5C-20P4-PTA", "Axis-1", "P0-13", "电子齿轮比分子", 8, 3 }, row);
 
             // Another series on station 2.
@@ -326,16 +328,17 @@ namespace Tests
         [Fact]
         public void CopyFillsTheOtherDrivesPendingEditsAndTheWriteWritesThem()
         {
-            // P3-14 is fitted to the motor: it is not copied.
+            // P3-14 is fitted to the motor: it is not copied; P3-33 differs between the drives (defaults of 3710 and 3720).
             ScanWith(1, 0x000D, 6, 1, 0x030E, 5000);
             Select(1);
             Assert.Empty(Run("参数复制"));
             var pending = _form._network.ServoList[2].GetWriteParameter().Group;
-            Assert.Equal(new[] { "P0-13" }, pending.Select(p => p.SerialNumber));
+            Assert.Equal(new[] { "P0-13", "P3-33" }, pending.Select(p => p.SerialNumber));
 
             Assert.StartsWith("参数写入成功！", Assert.Single(Run("写入修改")));
             Assert.Equal(6, Register(2, 0x000D));
-            Assert.Equal(0, Register(2, 0x030E));
+            Assert.Equal(100, Register(2, 0x0321));
+            Assert.Equal(6000, Register(2, 0x030E));
         }
 
         [Fact]
@@ -405,8 +408,8 @@ namespace Tests
             }));
 
             Assert.Equal(new[] { "速度", "电流" }, curves.Select(c => c.Label.Text));
-            // 64 records (P8-18) of the stand-in's wave from -1: speed × 1.1 × 6000 r/min, current × 10.
-            Assert.Equal(64, curves[0].Points.Count);
+            // 1000 records (P8-18) of the stand-in's wave from -1: speed × 1.1 × 6000 r/min, current × 10.
+            Assert.Equal(1000, curves[0].Points.Count);
             Assert.Equal(-6600, curves[0].Points[0].Y, 3);
             Assert.Equal(-7.5, curves[1].Points[0].Y, 3);
             Assert.Equal(new short[] { 0x0101, 0, 0x0202 }, new ushort[] { 0x0800, 0x0801, 0x0802 }.Select(a => Register(1, a)));

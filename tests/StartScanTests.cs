@@ -143,7 +143,7 @@ namespace Tests
         public void WindowOpensWithItsCommands()
         {
             var commands = Find<ToolStrip>(_form).Items.Cast<ToolStripItem>().Select(i => i.Text).ToList();
-            Assert.Equal(new[] { "扫描", "读取全部", "读取选中", "读取状态", "写入修改", "恢复出厂" }, commands);
+            Assert.Equal(new[] { "扫描", "读取全部", "读取选中", "读取状态", "写入修改", "恢复出厂", "保存文件", "下载文件", "参数比较", "参数复制", "更新EEPROM", "试运行", "监控" }, commands);
             Assert.NotNull(Tree);
         }
 
