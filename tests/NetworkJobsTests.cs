@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ServoNetworkDebug;
 using ServoNetworkDebug.Communication;
 using ServoNetworkDebug.Jobs;
-using ServoNetworkDebug.Other;
 using XMLFile = Utility.XMLFile;
 using Xunit;
 using ZedGraph;
@@ -15,16 +13,13 @@ using ZedGraph;
 namespace Tests
 {
     /// <summary>
-    /// Answers what the window opens while a job command runs: the network card, message boxes (recorded and
-    /// closed), file dialogs (FilePath is typed in), Cancel on a progress dialog when CancelProgress is set,
-    /// and a job dialog, which OnForm works and then closes.
+    /// Answers what a job command opens besides message boxes (DialogPump answers those): file dialogs
+    /// (FilePath is typed in) and a job dialog, which OnForm works and then closes.
     /// </summary>
     internal sealed class JobPump : IDisposable
     {
         private readonly Timer _timer = new Timer { Interval = 1 };
-        internal readonly List<string> Messages = new List<string>();
         internal string FilePath;
-        internal bool CancelProgress;
         internal Action<Form> OnForm;
         internal Exception Error;
 
@@ -38,17 +33,7 @@ namespace Tests
         {
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
             {
-                var typeName = form.GetType().Name;
-                if (form is NetCardSelectionForm)
-                {
-                    Click(form, "确定");
-                }
-                else if (typeName == "MessageBoxForm")
-                {
-                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.Close();
-                }
-                else if (typeName == "DialogForm" && FilePath != null)
+                if (form.GetType().Name == "DialogForm" && FilePath != null)
                 {
                     var path = FilePath;
                     FilePath = null;
@@ -57,10 +42,6 @@ namespace Tests
                     {
                         Click(form, "Open");
                     }
-                }
-                else if (form is ProgressForm && CancelProgress && Click(form, "取消"))
-                {
-                    CancelProgress = false;
                 }
                 else if ((form is CompareForm || form is TrialRunForm || form is MonitorForm) && OnForm != null && form.Visible)
                 {
@@ -155,7 +136,8 @@ namespace Tests
 
         private List<string> Run(string command, string filePath = null, Action<Form> onForm = null, bool cancel = false)
         {
-            using (var pump = new JobPump { FilePath = filePath, OnForm = onForm, CancelProgress = cancel })
+            using (var dialogs = new DialogPump { CancelProgress = cancel })
+            using (var pump = new JobPump { FilePath = filePath, OnForm = onForm })
             {
                 _form.Controls.OfType<ToolStrip>().First(t => !(t is StatusStrip)).Items.Cast<ToolStripItem>().First(i => i.Text == command).PerformClick();
                 Application.DoEvents();
@@ -163,7 +145,7 @@ namespace Tests
                 {
                     throw new Exception("in the job dialog", pump.Error);
                 }
-                return pump.Messages;
+                return dialogs.Messages;
             }
         }
 
