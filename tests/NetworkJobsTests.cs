@@ -100,6 +100,10 @@ namespace Tests
 
     public class NetworkJobsTests : IDisposable
     {
+        /// <summary>The stand-in's EEPROM read-back, to check what the update wrote.</summary>
+        [System.Runtime.InteropServices.DllImport("EcMaster")]
+        private static extern uint ec_readeeprom(ushort slave, ushort eeproma, int timeout);
+
         private readonly NetworkForm _form;
         private readonly string _folder = Path.GetDirectoryName(typeof(NetworkForm).Assembly.Location);
         private readonly List<string> _files = new List<string>();
@@ -332,7 +336,7 @@ namespace Tests
             File.WriteAllBytes(path, new byte[] { 0x01, 0x02, 0x03, 0x04, 0x05 });
 
             Assert.Empty(Run("更新EEPROM", path));
-            Assert.Equal(new uint[] { 0x0201, 0x0403, 0x0005 }, new ushort[] { 0, 1, 2 }.Select(a => DllFunc.ec_readeeprom(3, a, 0)));
+            Assert.Equal(new uint[] { 0x0201, 0x0403, 0x0005 }, new ushort[] { 0, 1, 2 }.Select(a => ec_readeeprom(3, a, 0)));
         }
 
         [Fact]

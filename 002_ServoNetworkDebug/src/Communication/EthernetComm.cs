@@ -128,9 +128,6 @@ namespace ServoNetworkDebug.Communication
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern int ec_writeeeprom(ushort slave, ushort eeproma, ushort data, int timeout);
 
-        [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
-        internal static extern uint ec_readeeprom(ushort slave, ushort eeproma, int timeout);
-
         /// <summary> Returns the working counter: &gt;0 ok, 0 no answer, -1 count above 100. </summary>
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern int EctReadRegisters(ushort slave, byte axis, ushort address, ushort count, [Out] short[] values, int timeout);
