@@ -91,9 +91,11 @@ namespace ServoNetworkDebug
                 return pulses == 0 ? 1 : double.Parse(servo(slave).ServoInfo.MotorBaiscInfos[0].Feedprecision) / pulses;
             };
 
-            var form = new WaveformForm();
-            EventHandler refresh = form.Para.ModbusRead_OnEvent;
+            // ParaConfig registers itself at its Load, which may come while the window is built
+            WaveformForm form = null;
+            EventHandler refresh = (s, e) => form.Para.ModbusRead_OnEvent(s, e);
             WaveformCurveComm.AddNotifyManager = () => NotifyManager.RefreshUI.OnEvent += refresh;
+            form = new WaveformForm();
             form.FormClosed += (s, e) =>
             {
                 NotifyManager.RefreshUI.OnEvent -= refresh;

@@ -126,7 +126,7 @@ namespace ServoWaveformCurve
             {
                 // Only the selected axis gets the channel value; every other slave is written 0 so
                 // a channel slot is sampled on one axis at a time.
-                short val = slave == axis ? channel : (short)0;
+                short val = slaveAdd.IndexOf(slave) == axis ? channel : (short)0;
                 //修改MODBUS
                 InteractiveInterface.WriteSingleRegister(slave, data.ModbusAddress, (ushort)val);
                 InteractiveInterface.UpdataSingleParams(slave, new ServoParaVal(data.SerialNumber, val));
@@ -217,9 +217,9 @@ namespace ServoWaveformCurve
                     //保存采样信息
                     for (var i = 0; i < 16; i++)
                     {
-                        // A slot writes its channel only to the slave named in ChannelStationNo,
+                        // A slot writes its channel only to the slave at the position in ChannelStationNo,
                         // and negative (host-side derived) codes are written as 0.
-                        var chan = config.ChannelStationNo[i] != slaveAdd||config.ChannelConfig[i]<0 ? 0 : config.ChannelConfig[i];
+                        var chan = config.ChannelStationNo[i] != tempAdd||config.ChannelConfig[i]<0 ? 0 : config.ChannelConfig[i];
                         var updown = chan; 
                         val.Add(new ServoParaVal(String.Format("P8-{0:D2}", i), updown));
                     }

@@ -628,6 +628,8 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// </summary>
         private void txtNum_Validating(object sender, CancelEventArgs e)
         {
+            // Mono validates on the Focus calls of Load, before InitParaConfig has given the config
+            if (_sampleConfig == null) return;
             WriteSampleTime(false);
         }
 

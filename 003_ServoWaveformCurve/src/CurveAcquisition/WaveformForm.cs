@@ -50,7 +50,9 @@ namespace ServoWaveformCurve.CurveAcquisition
                 pane.YAxis.Title.IsVisible = false;
                 master.Add(pane);
             }
-            using (var g = Graph.CreateGraphics())
+            // 不创建控件句柄（ParaConfig 的 Load 要在窗口显示时才发生）
+            using (var image = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(image))
             {
                 master.SetLayout(g, PaneLayout.SingleColumn);
             }
