@@ -48,6 +48,17 @@ namespace ServoNetworkDebug
             }
         }
 
+        /// <summary> The drive selected in the tree, or null after telling the user to select one. </summary>
+        private Servo ServoToRun()
+        {
+            var servo = SelectedServo;
+            if (servo == null)
+            {
+                Util.ShowInfoMsg(Lang.Tr("请先选择驱动器"));
+            }
+            return servo;
+        }
+
         private void btnScan_Click(object sender, EventArgs e)
         {
             _isScanned = _network.Scan();
@@ -73,10 +84,9 @@ namespace ServoNetworkDebug
 
         private void btnReadSelected_Click(object sender, EventArgs e)
         {
-            var servo = SelectedServo;
+            var servo = ServoToRun();
             if (servo == null)
             {
-                Util.ShowInfoMsg(Lang.Tr("请先选择驱动器"));
                 return;
             }
             _network._SelectedSlave = new List<ushort> { servo.SlaveStationNo };
@@ -166,10 +176,9 @@ namespace ServoNetworkDebug
 
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            var servo = SelectedServo;
+            var servo = ServoToRun();
             if (servo == null)
             {
-                Util.ShowInfoMsg(Lang.Tr("请先选择驱动器"));
                 return;
             }
             if (MessageBox.Show(string.Format(Lang.Tr("确定将{0}恢复出厂设置？"), servo.SlaveName), Lang.Tr("提示"), MessageBoxButtons.OKCancel) != DialogResult.OK)
@@ -205,8 +214,7 @@ namespace ServoNetworkDebug
             {
                 int value;
                 var hasValue = servo.GetCurrentVal(0, item.SerialNumber, out value);
-                var unit = (item.Unit ?? "").Split('\n');
-                var index = gridParams.Rows.Add(item.SerialNumber, item.Name, hasValue ? value.ToString() : "", Lang.Nation == Lang.N_ZH ? unit[0] : unit[unit.Length - 1]);
+                var index = gridParams.Rows.Add(item.SerialNumber, item.Name, hasValue ? value.ToString() : "", item.Unit);
                 gridParams.Rows[index].Cells[colValue.Index].Style.ForeColor = IsPending(servo, item.SerialNumber) ? Color.Blue : Color.Black;
             }
         }

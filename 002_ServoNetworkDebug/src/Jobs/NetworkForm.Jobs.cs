@@ -14,17 +14,6 @@ namespace ServoNetworkDebug
     /// </summary>
     internal partial class NetworkForm
     {
-        /// <summary> The drive selected in the tree, or null after telling the user to select one. </summary>
-        private Servo ServoToRun()
-        {
-            var servo = SelectedServo;
-            if (servo == null)
-            {
-                Util.ShowInfoMsg(Lang.Tr("请先选择驱动器"));
-            }
-            return servo;
-        }
-
         /// <summary> Saves the drives' values to a .nsvo file. </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
