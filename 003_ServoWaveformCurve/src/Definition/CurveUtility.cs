@@ -164,11 +164,12 @@ namespace ServoWaveformCurve.Definition
             return int.TryParse(samplingNum, out num) && num > 0 && num < max ? num : max;
         }
 
-        private static void WriteAll(List<byte> slaves, Utility.Func<byte, int, ServoParaVal> value)
+        /// <summary>Writes values(i) to the i-th drive, then notifies</summary>
+        private static void WriteAll(List<byte> slaves, Utility.Func<int, List<ServoParaVal>> values)
         {
             for (var i = 0; i < slaves.Count; i++)
             {
-                var val = new List<ServoParaVal> { value(slaves[i], i) };
+                var val = values(i);
                 InteractiveInterface.WriteMultParam(slaves[i], val);
                 InteractiveInterface.UpdataMultParams(slaves[i], val);
             }
@@ -177,20 +178,20 @@ namespace ServoWaveformCurve.Definition
 
         internal static void SamplingNumber(List<byte> slaves, int num)
         {
-            WriteAll(slaves, (slave, i) => new ServoParaVal("P8-18", num));
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-18", num) });
         }
 
         /// <summary>采样模式写到第axis个轴，其余轴写1</summary>
         internal static void SamplingMode(List<byte> slaves, ComboBox mode, int axis)
         {
             var val = mode.GetCombBoxItemValue(mode.Text);
-            WriteAll(slaves, (slave, i) => new ServoParaVal("P8-16", i == axis ? val : 1));
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-16", i == axis ? val : 1) });
         }
 
         internal static void SamplingFrequency(List<byte> slaves, string frequency)
         {
             var divider = WaveformCurveComm.GetDeviceInfo().NaturalFrequency / int.Parse(frequency);
-            WriteAll(slaves, (slave, i) => new ServoParaVal("P8-17", divider));
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-17", divider) });
         }
 
         /// <summary>频率换算为驱动器能实现的频率（基频的整数分频）</summary>
@@ -208,23 +209,17 @@ namespace ServoWaveformCurve.Definition
         internal static void TriggerThreshold(List<byte> slaves, short channel, string threshold)
         {
             var words = SampleConfig.GetTriggerThreshold(channel, string.IsNullOrEmpty(threshold) ? "0" : threshold);
-            for (var i = 0; i < slaves.Count; i++)
-            {
-                var val = new List<ServoParaVal> { new ServoParaVal("P8-20", words[0]), new ServoParaVal("P8-21", words[1]) };
-                InteractiveInterface.WriteMultParam(slaves[i], val);
-                InteractiveInterface.UpdataMultParams(slaves[i], val);
-            }
-            InteractiveInterface.Notify();
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-20", words[0]), new ServoParaVal("P8-21", words[1]) });
         }
 
         internal static void TriggeringConditions(List<byte> slaves, int condition)
         {
-            WriteAll(slaves, (slave, i) => new ServoParaVal("P8-22", condition));
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-22", condition) });
         }
 
         internal static void SamplingRatio(List<byte> slaves, int ratio)
         {
-            WriteAll(slaves, (slave, i) => new ServoParaVal("P8-23", ratio));
+            WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-23", ratio) });
         }
 
         /// <summary>P8-20/P8-21 的两个字还原为触发阈值文本</summary>
