@@ -36,38 +36,21 @@ namespace Tests
             {
                 if (form is NetCardSelectionForm)
                 {
-                    Click(form, "确定");
+                    JobPump.Click(form, "确定");
                 }
                 else if (form.GetType().Name == "MessageBoxForm")
                 {
                     Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    if (!Confirm || !Click(form, "OK"))
+                    if (!Confirm || !JobPump.Click(form, "OK"))
                     {
                         form.Close();
                     }
                 }
-                else if (form is ProgressForm && CancelProgress && Click(form, "取消"))
+                else if (form is ProgressForm && CancelProgress && JobPump.Click(form, "取消"))
                 {
                     CancelProgress = false;
                 }
             }
-        }
-
-        private static bool Click(Control parent, string text)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is Button && c.Text == text)
-                {
-                    ((Button)c).PerformClick();
-                    return true;
-                }
-                if (Click(c, text))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         public void Dispose()

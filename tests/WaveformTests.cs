@@ -22,7 +22,7 @@ namespace Tests
         private readonly NetworkForm _network;
         private readonly string _networkFile = Path.GetTempFileName();
         private readonly string _waveFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-        private readonly List<string> _messages = new List<string>();
+        private readonly DialogPump _dialogs = new DialogPump();
         private readonly Timer _pump = new Timer { Interval = 1 };
         private readonly WaveformForm _form;
         private string _answer;
@@ -41,12 +41,13 @@ namespace Tests
             Command(_network, "波形曲线");
             _form = Application.OpenForms.OfType<WaveformForm>().Single();
             Application.DoEvents();
-            _messages.Clear();
+            _dialogs.Messages.Clear();
         }
 
         public void Dispose()
         {
             _pump.Dispose();
+            _dialogs.Dispose();
             _form.Close();
             _network.Close();
             Environment.SetEnvironmentVariable("ECMASTER_NETWORK", null);
@@ -54,46 +55,27 @@ namespace Tests
             File.Delete(_waveFile);
         }
 
-        /// <summary>Answers the dialogs: network card, message boxes (recorded), the set-up name, colour and file dialogs.</summary>
+        /// <summary>Answers the set-up name, colour and file dialogs; the network card and message boxes are _dialogs'.</summary>
         private void Answer()
         {
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
             {
                 var type = form.GetType().Name;
-                if (type == "NetCardSelectionForm")
-                {
-                    Click(form, "确定");
-                }
-                else if (type == "MessageBoxForm")
-                {
-                    _messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.Close();
-                }
-                else if (type == "SaveConfiguration")
+                if (type == "SaveConfiguration")
                 {
                     All<TextBox>(form).Single().Text = _answer;
-                    Click(form, "确定");
+                    JobPump.Click(form, "确定");
                 }
                 else if (form.Text == "Save As" || form.Text == "Open")
                 {
                     All<ComboBox>(form).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = _waveFile;
-                    Click(form, form.Text == "Open" ? "Open" : "Save");
+                    JobPump.Click(form, form.Text == "Open" ? "Open" : "Save");
                 }
                 else if (form.Text == "Color")
                 {
-                    Click(form, "OK");
+                    JobPump.Click(form, "OK");
                 }
             }
-        }
-
-        private static bool Click(Control parent, string text)
-        {
-            var button = All<Button>(parent).FirstOrDefault(b => b.Text == text);
-            if (button != null)
-            {
-                button.PerformClick();
-            }
-            return button != null;
         }
 
         private static List<T> All<T>(Control parent) where T : Control
@@ -215,7 +197,7 @@ namespace Tests
             Assert.Equal(2, Register(2, 0x0816));
 
             SetChannel("channelTwo", "");
-            Assert.Contains("设定值不能为空，请重新设置！", _messages);
+            Assert.Contains("设定值不能为空，请重新设置！", _dialogs.Messages);
         }
 
         [Fact]
@@ -254,7 +236,7 @@ namespace Tests
         public void SamplesAreReadAndDrawn()
         {
             Read();
-            Assert.Contains("没有配置通道！请配置通道.", _messages);
+            Assert.Contains("没有配置通道！请配置通道.", _dialogs.Messages);
 
             ConfigureTwoChannels();
             Read();
