@@ -159,13 +159,6 @@ namespace Tests
             tree.SelectedNode = tree.Nodes[0].Nodes[station - 1];
         }
 
-        private static short Register(ushort slave, ushort address)
-        {
-            short value;
-            Assert.Equal(ErrorCode.Success, EthernetComm.Read(slave, 0, address, out value));
-            return value;
-        }
-
         private int Value(ushort station, string serialNumber)
         {
             return _form._network.ServoList[station].ServoParamValue.First(p => p.SerialNumber == serialNumber).Value;
@@ -214,8 +207,8 @@ namespace Tests
             ScanWith(1, 0x000D, 9, 2, 0x000D, 9);
 
             Assert.Equal(new[] { "参数写入成功！" }, Run("下载文件", path));
-            Assert.Equal(4, Register(1, 0x000D));
-            Assert.Equal(3, Register(2, 0x000D));
+            Assert.Equal(4, StartScanTests.Register(1, 0x000D));
+            Assert.Equal(3, StartScanTests.Register(2, 0x000D));
             Assert.Equal(4, Value(1, "P0-13"));
         }
 
@@ -231,9 +224,9 @@ namespace Tests
             Assert.Equal("ID-1：DS5C-20P4-PTA 3720", _form._network.ServoList[1].SlaveName);
 
             Assert.Equal(new[] { "参数写入成功！" }, Run("下载文件", path));
-            Assert.Equal(4, Register(1, 0x000D));
-            Assert.Equal(3, Register(2, 0x000D));
-            Assert.Equal(0, Register(2, 0x0104));
+            Assert.Equal(4, StartScanTests.Register(1, 0x000D));
+            Assert.Equal(3, StartScanTests.Register(2, 0x000D));
+            Assert.Equal(0, StartScanTests.Register(2, 0x0104));
         }
 
         [Fact]
@@ -245,7 +238,7 @@ namespace Tests
             ScanWith(1, 0x000D, 9);
 
             Assert.Equal(new[] { "当前组网配置与文件不对应，文件无法打开" }, Run("下载文件", path));
-            Assert.Equal(9, Register(1, 0x000D));
+            Assert.Equal(9, StartScanTests.Register(1, 0x000D));
         }
 
         [Fact]
@@ -322,9 +315,9 @@ namespace Tests
             Assert.Equal(new[] { "P0-13", "P3-33" }, pending.Select(p => p.SerialNumber));
 
             Assert.StartsWith("参数写入成功！", Assert.Single(Run("写入修改")));
-            Assert.Equal(6, Register(2, 0x000D));
-            Assert.Equal(100, Register(2, 0x0321));
-            Assert.Equal(6000, Register(2, 0x030E));
+            Assert.Equal(6, StartScanTests.Register(2, 0x000D));
+            Assert.Equal(100, StartScanTests.Register(2, 0x0321));
+            Assert.Equal(6000, StartScanTests.Register(2, 0x030E));
         }
 
         [Fact]
@@ -346,7 +339,7 @@ namespace Tests
             Select(1);
             var servo = _form._network.ServoList[1];
             var steps = new List<short[]>();
-            Action step = () => steps.Add(new[] { Register(1, 0x2100), Register(1, 0x2101), Register(1, 0x2105), Register(1, 0x2107) });
+            Action step = () => steps.Add(new[] { StartScanTests.Register(1, 0x2100), StartScanTests.Register(1, 0x2101), StartScanTests.Register(1, 0x2105), StartScanTests.Register(1, 0x2107) });
             var messages = Run("试运行", null, form =>
             {
                 JobPump.Click(form, "使能");
@@ -398,7 +391,7 @@ namespace Tests
             Assert.Equal(1000, curves[0].Points.Count);
             Assert.Equal(-6600, curves[0].Points[0].Y, 3);
             Assert.Equal(-7.5, curves[1].Points[0].Y, 3);
-            Assert.Equal(new short[] { 0x0101, 0, 0x0202 }, new ushort[] { 0x0800, 0x0801, 0x0802 }.Select(a => Register(1, a)));
+            Assert.Equal(new short[] { 0x0101, 0, 0x0202 }, new ushort[] { 0x0800, 0x0801, 0x0802 }.Select(a => StartScanTests.Register(1, a)));
         }
     }
 }

@@ -115,7 +115,8 @@ namespace Tests
             return Find<DataGridView>(_form).Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == serialNumber);
         }
 
-        private static short Register(ushort slave, ushort address)
+        /// <summary> A register of the stand-in, read through the bus. </summary>
+        internal static short Register(ushort slave, ushort address)
         {
             short value;
             Assert.Equal(ErrorCode.Success, EthernetComm.Read(slave, 0, address, out value));

@@ -111,13 +111,6 @@ namespace Tests
             Application.DoEvents();
         }
 
-        private static short Register(ushort slave, ushort address)
-        {
-            short value;
-            Assert.Equal(ErrorCode.Success, EthernetComm.Read(slave, 0, address, out value));
-            return value;
-        }
-
         private static void Select(ComboBox cbx, string name)
         {
             cbx.SelectedIndex = cbx.FindStringExact(name);
@@ -167,34 +160,34 @@ namespace Tests
         public void ConfiguringLandsInTheP8Registers()
         {
             SetChannel("channelOne", "速度反馈");
-            Assert.Equal(770, Register(1, 0x0800));
-            Assert.Equal(0, Register(2, 0x0800));
+            Assert.Equal(770, StartScanTests.Register(1, 0x0800));
+            Assert.Equal(0, StartScanTests.Register(2, 0x0800));
             Select(Get<ComboBox>("comboBox1"), "ID-2");
-            Assert.Equal(0, Register(1, 0x0800));
-            Assert.Equal(770, Register(2, 0x0800));
+            Assert.Equal(0, StartScanTests.Register(1, 0x0800));
+            Assert.Equal(770, StartScanTests.Register(2, 0x0800));
 
             Select(Get<ComboBox>("cbxSampleAxis"), "ID-2");
             Select(Get<ComboBox>("cbxSampleMode"), "条件触发");
-            Assert.Equal(new short[] { 1, 2 }, new[] { Register(1, 0x0810), Register(2, 0x0810) });
+            Assert.Equal(new short[] { 1, 2 }, new[] { StartScanTests.Register(1, 0x0810), StartScanTests.Register(2, 0x0810) });
             Assert.Equal("ID-2", Get<ComboBox>("cbxSampleAxis").Text);
 
             Get<ComboBox>("cbxFrequency").Text = "2000";
             Call("cbxFrequency_Leave", null);
-            Assert.Equal(18, Register(2, 0x0811));
+            Assert.Equal(18, StartScanTests.Register(2, 0x0811));
             Get<TextBox>("txtNum").Text = "100";
             Call("txtNum_Validating", null);
-            Assert.Equal(new short[] { 100, 100 }, new[] { Register(1, 0x0812), Register(2, 0x0812) });
+            Assert.Equal(new short[] { 100, 100 }, new[] { StartScanTests.Register(1, 0x0812), StartScanTests.Register(2, 0x0812) });
 
             Select(Get<ComboBox>("cbxTriggerChannel"), "速度反馈");
             NotifyManager.RefreshUI.Notify(null, EventArgs.Empty);
-            Assert.Equal(770, Register(2, 0x0813));
+            Assert.Equal(770, StartScanTests.Register(2, 0x0813));
             Get<TextBox>("tbxTriggerThreshold").Text = "660";
             Call("tbxTriggerThreshold_Validating", null);
             // 660 rpm of a 6000 rpm motor is 0.1 of 1.1 x max speed, as a float
-            var bytes = BitConverter.GetBytes(Register(2, 0x0814)).Concat(BitConverter.GetBytes(Register(2, 0x0815))).ToArray();
+            var bytes = BitConverter.GetBytes(StartScanTests.Register(2, 0x0814)).Concat(BitConverter.GetBytes(StartScanTests.Register(2, 0x0815))).ToArray();
             Assert.Equal(0.1f, BitConverter.ToSingle(bytes, 0), 5);
             Select(Get<ComboBox>("cbxTriggerCondition"), "高于阈值");
-            Assert.Equal(2, Register(2, 0x0816));
+            Assert.Equal(2, StartScanTests.Register(2, 0x0816));
 
             SetChannel("channelTwo", "");
             Assert.Contains("设定值不能为空，请重新设置！", _dialogs.Messages);
@@ -211,10 +204,10 @@ namespace Tests
 
             SetChannel("channelOne", "不采样");
             SetChannel("channelFive", "不采样");
-            Assert.Equal(0, Register(2, 0x0804));
+            Assert.Equal(0, StartScanTests.Register(2, 0x0804));
             Select(cbxSave, "two channels");
-            Assert.Equal(new short[] { 770, 0 }, new[] { Register(1, 0x0800), Register(2, 0x0800) });
-            Assert.Equal(new short[] { 0, 1282 }, new[] { Register(1, 0x0804), Register(2, 0x0804) });
+            Assert.Equal(new short[] { 770, 0 }, new[] { StartScanTests.Register(1, 0x0800), StartScanTests.Register(2, 0x0800) });
+            Assert.Equal(new short[] { 0, 1282 }, new[] { StartScanTests.Register(1, 0x0804), StartScanTests.Register(2, 0x0804) });
             File.Delete(Path.Combine(Application.StartupPath, "DS5C-20P4-PTA_3710_Config.xml"));
         }
 
@@ -223,13 +216,13 @@ namespace Tests
         {
             var enable = All<Button>(Get<GroupBox>("gbxEnable"));
             Call("btnEnable_Click", enable[1]);
-            Assert.Equal(new short[] { 0, 1 }, new[] { Register(1, 0x2105), Register(2, 0x2105) });
+            Assert.Equal(new short[] { 0, 1 }, new[] { StartScanTests.Register(1, 0x2105), StartScanTests.Register(2, 0x2105) });
             Call("btnEnable_Click", enable[1]);
-            Assert.Equal(0, Register(2, 0x2105));
+            Assert.Equal(0, StartScanTests.Register(2, 0x2105));
             Call("btnReset_Click", null);
-            Assert.Equal(new short[] { 1, 1 }, new[] { Register(1, 0x2110), Register(2, 0x2110) });
+            Assert.Equal(new short[] { 1, 1 }, new[] { StartScanTests.Register(1, 0x2110), StartScanTests.Register(2, 0x2110) });
             Call("btnManual_Click", null);
-            Assert.Equal(new short[] { 1, 1 }, new[] { Register(1, 0x2111), Register(2, 0x2111) });
+            Assert.Equal(new short[] { 1, 1 }, new[] { StartScanTests.Register(1, 0x2111), StartScanTests.Register(2, 0x2111) });
         }
 
         [Fact]
@@ -284,10 +277,10 @@ namespace Tests
             Read();
             Command(_form, "保存波形");
             SetChannel("channelOne", "不采样");
-            Assert.Equal(0, Register(1, 0x0800));
+            Assert.Equal(0, StartScanTests.Register(1, 0x0800));
 
             Command(_form, "打开波形");
-            Assert.Equal(770, Register(1, 0x0800));
+            Assert.Equal(770, StartScanTests.Register(1, 0x0800));
             Assert.Equal("速度反馈", Get<ComboBox>("channelOne").Text);
             Assert.Equal(-6600, Pane(0).Single().Points[0].Y, 3);
         }
