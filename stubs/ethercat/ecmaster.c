@@ -145,28 +145,22 @@ static void encode_sample(unsigned char *out, unsigned short code, int k, int sl
     memcpy(out, &x, channel_length(code)); /* little-endian: low word first */
 }
 
+/* Records are whole multiples of 4 bytes, so both bytes of a word lie in one record. */
 static short sample_word(short *r, int word)
 {
-    unsigned char rec[16 * 8], b[2];
-    int len = record_length(r), i, pos = 0, k, off;
-    if (len == 0 || word * 2 >= sample_bytes(r))
+    unsigned char rec[16 * 8];
+    int len = record_length(r), pos = 0, slot = 0, j, off = word * 2;
+    if (len == 0 || off >= sample_bytes(r))
         return 0;
-    for (i = 0; i < 2; i++)
+    for (j = 0; j < 16; j++)
     {
-        off = word * 2 + i;
-        k = off / len;
-        pos = 0;
-        for (int slot = 0, j = 0; j < 16; j++)
-        {
-            unsigned short code = (unsigned short)r[0x0800 + j];
-            if (code == 0)
-                continue;
-            encode_sample(rec + pos, code, k, slot++);
-            pos += channel_length(code);
-        }
-        b[i] = rec[off % len];
+        unsigned short code = (unsigned short)r[0x0800 + j];
+        if (code == 0)
+            continue;
+        encode_sample(rec + pos, code, off / len, slot++);
+        pos += channel_length(code);
     }
-    return (short)(b[0] | (b[1] << 8));
+    return (short)(rec[off % len] | (rec[off % len + 1] << 8));
 }
 
 static short read_register(unsigned short slave, unsigned char axis, unsigned int address)
