@@ -179,6 +179,13 @@ namespace Tests
             Assert.Empty(Run("读取全部"));
             Assert.Contains(_form._network.ServoList[2].ServoParamValue, p => p.SerialNumber == "P0-13" && p.Value == 9);
             Assert.False(_form._network.IsCancelAndRestore);
+
+            // A scan after reading one drive reads every drive again.
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[1];
+            Assert.Empty(Run("读取选中"));
+            EthernetComm.Write(1, 0, 0x000D, 4);
+            Run("扫描");
+            Assert.Equal("4", Row("P0-13").Cells[2].Value);
         }
 
         [Fact]
@@ -190,15 +197,20 @@ namespace Tests
             Assert.Equal("ID-1：待机    ID-2：运行", Find<StatusStrip>(_form).Items[0].Text);
         }
 
+        private void Edit(string serialNumber, string value)
+        {
+            var grid = Find<DataGridView>(_form);
+            grid.CurrentCell = Row(serialNumber).Cells[2];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = value;
+            grid.EndEdit();
+        }
+
         [Fact]
         public void EditedValueIsWrittenAndDriveRestored()
         {
             Run("扫描");
-            var grid = Find<DataGridView>(_form);
-            grid.CurrentCell = Row("P0-13").Cells[2];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = "5";
-            grid.EndEdit();
+            Edit("P0-13", "5");
 
             var pending = _form.SelectedServo.GetWriteParameter().Group;
             Assert.Equal("P0-13", Assert.Single(pending).SerialNumber);
@@ -208,6 +220,17 @@ namespace Tests
             Assert.StartsWith("参数写入成功！", Assert.Single(messages));
             Assert.Equal(5, Register(1, 0x000D));
             Assert.Empty(_form.SelectedServo.GetWriteParameter().Group);
+
+            // While the drive runs, P0-13 (changeable when stopped) stays pending and is named so.
+            EthernetComm.Write(1, 0, 0x1F0A, 1 << 1);
+            Run("读取状态");
+            Edit("P0-13", "8");
+            Edit("P1-02", "50");
+            Assert.Equal(new[] { "参数写入成功！\r\nID-1 P1-02 位置环增益：40 → 50\r\n伺服运行中，该参数不可写\r\nID-1 P0-13 电子齿轮比分子：5 → 8" }, Run("写入修改"));
+            Assert.Equal(new short[] { 5, 50 }, new[] { Register(1, 0x000D), Register(1, 0x0102) });
+            Assert.Equal(Color.Blue, Row("P0-13").Cells[2].Style.ForeColor);
+            EthernetComm.Write(1, 0, 0x1F0A, 0);
+            Run("读取状态");
 
             Assert.Equal(new[] { "确定将ID-1：DS5C-20P4-PTA 3710恢复出厂设置？", "恢复出厂设置完成，请重新上电后再扫描" }, Run("恢复出厂", confirm: true));
             Assert.Equal(1, Register(1, 0x2001));

@@ -61,6 +61,7 @@ namespace ServoNetworkDebug
 
         private void btnScan_Click(object sender, EventArgs e)
         {
+            _network._SelectedSlave.Clear();
             _isScanned = _network.Scan();
             treeSlaves.Nodes.Clear();
             if (_isScanned)
@@ -133,7 +134,7 @@ namespace ServoNetworkDebug
             }
         }
 
-        /// <summary> Writes the pending edits of every drive and lists what was written. </summary>
+        /// <summary> Writes the pending edits of every drive and lists what was written and what stays pending. </summary>
         private void btnWrite_Click(object sender, EventArgs e)
         {
             if (!_isScanned)
@@ -141,6 +142,7 @@ namespace ServoNetworkDebug
                 return;
             }
             var written = new List<string>();
+            var unwritable = new List<string>();
             var errors = "";
             foreach (var servo in _network.ServoList.Values)
             {
@@ -152,7 +154,8 @@ namespace ServoNetworkDebug
                 string errMsg;
                 if (servo.WriteData(servo.SelectedParams(false), servo.SelectedParams(true), out errMsg))
                 {
-                    pending.ForEach(p => written.Add(string.Format("ID-{0} {1} {2}：{3} → {4}", servo.SlaveStationNo, p.SerialNumber, p.Name, p.RawData, p.ComparaData)));
+                    pending.ForEach(p => (servo.ModifiedParameter.Exists(m => m.SerialNumber == p.SerialNumber && m.AxisNum == p.ComparaAxis) ? unwritable : written)
+                        .Add(string.Format("ID-{0} {1} {2}：{3} → {4}", servo.SlaveStationNo, p.SerialNumber, p.Name, p.RawData, p.ComparaData)));
                 }
                 else
                 {
@@ -164,13 +167,24 @@ namespace ServoNetworkDebug
             {
                 Util.ShowErrMsg(errors);
             }
-            else if (written.Count == 0)
+            else if (written.Count == 0 && unwritable.Count == 0)
             {
                 Util.ShowInfoMsg(Lang.Tr("没有需要写入的参数"));
             }
             else
             {
-                Util.ShowInfoMsg(string.Format("{0}\r\n{1}", Lang.Tr("参数写入成功！"), string.Join("\r\n", written)));
+                var lines = new List<string>();
+                if (written.Count > 0)
+                {
+                    lines.Add(Lang.Tr("参数写入成功！"));
+                    lines.AddRange(written);
+                }
+                if (unwritable.Count > 0)
+                {
+                    lines.Add(MultiLanguage.Tr(ErrorCode.UnableWrite));
+                    lines.AddRange(unwritable);
+                }
+                Util.ShowInfoMsg(string.Join("\r\n", lines));
             }
         }
 
