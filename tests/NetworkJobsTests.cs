@@ -328,7 +328,7 @@ namespace Tests
             var path = TempFile(".bin");
             File.WriteAllBytes(path, new byte[] { 0x01, 0x02, 0x03, 0x04, 0x05 });
 
-            Assert.Empty(Run("更新EEPROM", path));
+            Assert.Equal(new[] { "烧写EEPROM完成" }, Run("更新EEPROM", path));
             Assert.Equal(new uint[] { 0x0201, 0x0403, 0x0005 }, new ushort[] { 0, 1, 2 }.Select(a => ec_readeeprom(3, a, 0)));
         }
 

@@ -75,7 +75,14 @@ namespace ServoNetworkDebug
                 SlaveName = node.Text,
                 data = File.ReadAllBytes(dialog.FileName)
             };
-            new ProgressForm(_network, ProgressType.UpdateEeprom).ShowDialog();
+            if (new ProgressForm(_network, ProgressType.UpdateEeprom).ShowDialog() == DialogResult.OK)
+            {
+                Util.ShowInfoMsg(Lang.Tr("烧写EEPROM完成"));
+            }
+            else
+            {
+                Util.ShowErrMsg(Lang.Tr("烧写EEPROM失败"));
+            }
         }
 
         private void btnTrialRun_Click(object sender, EventArgs e)
