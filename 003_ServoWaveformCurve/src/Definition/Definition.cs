@@ -124,6 +124,7 @@ namespace ServoWaveformCurve.Definition
             Controls.AddRange(new Control[] { ok, cancel, _textBox });
             AcceptButton = ok;
             CancelButton = cancel;
+            ActiveControl = _textBox;
         }
     }
 }
