@@ -63,6 +63,8 @@ namespace Tests
                 table.GetServoParaVal(0, 1, "P").ConvertAll(p => p.SerialNumber));
             Assert.Equal(new[] { "P5-20.0", "P5-21" }, table.GetTerminalSetParamList().ConvertAll(p => p.SerialNumber));
             Assert.Throws<System.Exception>(() => table.FindParam("P9-99"));
+            // A monitor word without its range keeps the table readable.
+            Assert.Equal(16, LoadTable(Item("U0-57", "0", "0", "65535")).FindParam("U0-57").BitLength);
         }
 
         [Fact]
@@ -166,6 +168,34 @@ namespace Tests
             Assert.False(XMLFile.Read(ref kept, path));
             Assert.Same(list, kept);
             File.Delete(path);
+
+            // A walk sees the list as it was when the walk began, whatever another thread removes meanwhile.
+            var numbers = new ThreadSafeList<int>(new[] { 1, 2, 3 });
+            var walked = new List<int>();
+            numbers.ForEach(n =>
+            {
+                walked.Add(n);
+                if (n == 1)
+                {
+                    OnAnotherThread(() => numbers.Remove(1));
+                }
+            });
+            Assert.Equal(new[] { 1, 2, 3 }, walked);
+            Assert.Equal(new[] { 20, 30 }, numbers.ConvertAll(n =>
+            {
+                if (n == 2)
+                {
+                    OnAnotherThread(() => numbers.Remove(2));
+                }
+                return n * 10;
+            }));
+        }
+
+        private static void OnAnotherThread(System.Action action)
+        {
+            var thread = new System.Threading.Thread(() => action());
+            thread.Start();
+            thread.Join();
         }
 
         private static T ReadConfig<T>(string name) where T : new()
@@ -215,19 +245,20 @@ namespace Tests
         public void ChannelSetUpMergesTheDrives()
         {
             var p8 = new Dictionary<int, List<ServoParaVal>>();
-            for (byte slave = 1; slave <= 2; slave++)
+            for (byte slave = 1; slave <= 4; slave++)
             {
                 var values = new List<ServoParaVal> { new ServoParaVal("P7-11", 1) };
-                for (var i = 0; i < 16; i++)
+                // Station 3 has no P8 group, station 4 only P8-00..P8-02.
+                for (var i = 0; i < (slave == 3 ? 0 : slave == 4 ? 3 : 16); i++)
                 {
-                    values.Add(new ServoParaVal(string.Format("P8-{0:D2}", i), slave == 1 && i == 0 ? 770 : slave == 2 && i < 2 ? 1282 : 0));
+                    values.Add(new ServoParaVal(string.Format("P8-{0:D2}", i), slave == 1 && i == 0 ? 770 : slave == 2 && i < 2 ? 1282 : slave == 4 ? 773 : 0));
                 }
                 p8.Add(slave, values);
             }
             var config = new Config();
-            config.InitChannelConfig(new List<byte> { 1, 2 }, p8);
-            Assert.Equal(new short[] { 770, 1282, 0 }, config.ChannelConfig.GetRange(0, 3));
-            Assert.Equal(new short[] { 1, 2, 0 }, config.ChannelStationNo.GetRange(0, 3));
+            config.InitChannelConfig(new List<byte> { 1, 2, 3, 4 }, p8);
+            Assert.Equal(new short[] { 770, 1282, 773, 0 }, config.ChannelConfig.GetRange(0, 4));
+            Assert.Equal(new short[] { 1, 2, 4, 0 }, config.ChannelStationNo.GetRange(0, 4));
             Assert.Equal(16, config.ChannelConfig.Count);
         }
     }

@@ -75,11 +75,11 @@ namespace Utility
         public List<TOutput> ConvertAll<TOutput>(Func<T, TOutput> func)
         {
             var tmpresult = new List<TOutput>();
-            // Count and the indexer lock on their own for each step, so if another thread removes
-            // items during the loop an index can go out of range, or an item can be skipped.
-            for (int i = 0; i < Count; i++)
+            // Walks a copy taken under the lock, so items another thread removes or inserts
+            // meanwhile are neither skipped nor repeated.
+            foreach (var item in ToArray())
             {
-                tmpresult.Add(func(this[i]));
+                tmpresult.Add(func(item));
             }
             return tmpresult;
         }
@@ -123,11 +123,10 @@ namespace Utility
         }
         public void ForEach(Action<T> action)
         {
-            // This is not one atomic pass; the loop re-reads Count on every step, and the action
-            // runs without the lock held.
-            for (int i = 0; i < Count; i++)
+            // Walks a copy taken under the lock; the action runs without the lock held.
+            foreach (var item in ToArray())
             {
-                action(this[i]);
+                action(item);
             }
         }
 

@@ -40,9 +40,8 @@ namespace Utility.ServoDataStructure
             Func<byte, string, List<short>> getChannelConfig = (slaveAdd, param) =>
             {
                 int index = pgroupInfo[slaveAdd].FindIndex(item => item.SerialNumber == param);
-                // Takes the 16 values starting at P8-00; fewer than 16 after it throws. If P8-00
-                // is missing the list is empty and the loop below throws.
-                return index != -1 ? pgroupInfo[slaveAdd].GetRange(index, 16).ConvertAll(item => (short)item.Value) :
+                // Takes up to 16 values starting at P8-00; if P8-00 is missing the list is empty.
+                return index != -1 ? pgroupInfo[slaveAdd].GetRange(index, Math.Min(16, pgroupInfo[slaveAdd].Count - index)).ConvertAll(item => (short)item.Value) :
                     new List<short>();
             };
 
@@ -60,7 +59,7 @@ namespace Utility.ServoDataStructure
             {
                 // 以P8-00为入口查找通道配置
                 var configList = getChannelConfig(slaveAdd, "P8-00");
-                for( int i=0; i<16; ++i)
+                for( int i=0; i<configList.Count; ++i)
                 {
                     // The first slave in slaveAdds with a non-zero setting claims a channel; later
                     // slaves do not overwrite it.

@@ -482,10 +482,7 @@ namespace Utility.ServoDataStructure
                 item.BitLength = tmpnum.Length == 3 ? (Convert.ToInt32(tmpnum[2]) - Convert.ToInt32(tmpnum[1]) + 1) * 4 : tmpnum[1].Length < tmpnum[0].Length ? 4 : 32;
             }
 
-            // With no separator tmpnum has only one element, so tmpnum[1] would throw; the &&
-            // short-circuit avoids this only when tmpnum[0] does not match the U0-57 or U0-94
-            // names.
-            if ((tmpnum[0] == "U0-57" && tmpnum[1] == "U0-60") || (tmpnum[0] == "U0-94" && tmpnum[1] == "U0-97"))//监控配置，16个， 64位
+            if (tmpnum.Length > 1 && ((tmpnum[0] == "U0-57" && tmpnum[1] == "U0-60") || (tmpnum[0] == "U0-94" && tmpnum[1] == "U0-97")))//监控配置，16个， 64位
             {
                 item.StartBit = 0;
                 item.BitLength = 64;
