@@ -318,6 +318,14 @@ namespace Tests
             Assert.Equal(6, StartScanTests.Register(2, 0x000D));
             Assert.Equal(100, StartScanTests.Register(2, 0x0321));
             Assert.Equal(6000, StartScanTests.Register(2, 0x030E));
+
+            // Between drives of one firmware, an edit of the copy leaves the source drive's values alone.
+            UseNetwork(File.ReadAllText(Path.Combine(_folder, "network.txt")).Replace("0x3720", "0x3710"));
+            ScanWith(1, 0x000D, 6);
+            Select(1);
+            Assert.Empty(Run("参数复制"));
+            _form._network.ServoList[2].UpdateParam(0, new Utility.ServoDataStructure.ServoParaVal("P0-13", 8, 0));
+            Assert.Equal(6, Value(1, "P0-13"));
         }
 
         [Fact]

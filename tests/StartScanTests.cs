@@ -9,6 +9,7 @@ using ServoNetworkDebug;
 using ServoNetworkDebug.Communication;
 using ServoNetworkDebug.Other;
 using Xunit;
+using ServoParaVal = Utility.ServoDataStructure.ServoParaVal;
 
 namespace Tests
 {
@@ -145,6 +146,10 @@ namespace Tests
             Assert.Equal("M60-0.2kW-3000rpm-17bit", servo.ServoInfo.MotorBaiscInfos[0].Motormodel);
             Assert.Equal(3, servo.ParameterGroupInfo.Count);
             Assert.Contains(servo.ServoParamValue, p => p.SerialNumber == "P3-33" && p.Value == 80);
+            // A name asked twice is read once and answered twice.
+            string error;
+            var read = servo.Read(0, new List<ServoParaVal> { new ServoParaVal("P0-13", 0), new ServoParaVal("P0-13", 0), new ServoParaVal("P3-33", 0) }, out error);
+            Assert.Equal(new[] { 1, 1, 80 }, read.Select(p => p.Value));
             Assert.Contains(servo.ServoUGroupParamValue, p => p.SerialNumber == "U1-53");
             // Motor-derived default: P2-17 = rated speed / 3 (the file says 500).
             Assert.Contains(servo.DefaultParamValue, p => p.SerialNumber == "P2-17" && p.Value == 1000);
@@ -231,6 +236,19 @@ namespace Tests
             Assert.Equal(Color.Blue, Row("P0-13").Cells[2].Style.ForeColor);
             EthernetComm.Write(1, 0, 0x1F0A, 0);
             Run("读取状态");
+
+            // A terminal refresh whose read is cancelled reports it.
+            NetworkManager.IsCancel = true;
+            try
+            {
+                string error;
+                Assert.False(_form.SelectedServo.UpdateP5PortParams(_form.SelectedServo.ParameterInfo.GetTerminalSetParamList(), 0, new List<ServoParaVal>(), true, out error));
+                Assert.Contains("操作已取消", error);
+            }
+            finally
+            {
+                NetworkManager.IsCancel = false;
+            }
 
             Assert.Equal(new[] { "确定将ID-1：DS5C-20P4-PTA 3710恢复出厂设置？", "恢复出厂设置完成，请重新上电后再扫描" }, Run("恢复出厂", confirm: true));
             Assert.Equal(1, Register(1, 0x2001));

@@ -328,6 +328,7 @@ namespace ServoNetworkDebug
                 {
                     if (!ReadSlaveData(out errMsg, out isCommandError, slavestation, action, setValue))
                         return false;
+                    errMsg2 += errMsg;
                 }
             }
             else
@@ -336,6 +337,7 @@ namespace ServoNetworkDebug
                 {
                     if (!ReadSlaveData(out errMsg, out isCommandError, slavestation, action, setValue))
                         return false;
+                    errMsg2 += errMsg;
                 }
             }
             // Buffered values replace each servo's parameter lists only after all reads succeeded.
@@ -344,8 +346,7 @@ namespace ServoNetworkDebug
             isCommandError = false;
             if (IsCancel)
                 return false;
-            // errMsg2 is never assigned after initialisation, so messages from ReadSlaveData do
-            // not reach the caller here.
+            // A drive read with errors still gets the values it answered; its message is returned.
             return string.IsNullOrEmpty(errMsg2);
         }
 
@@ -415,7 +416,7 @@ namespace ServoNetworkDebug
             SaveFileDialog dialog = new SaveFileDialog()
             {
                 Filter = "NSVO|*.nsvo",
-                FileName = string.Format("NetworkData_{0:yyyyMMddhhmmss}", DateTime.Now)
+                FileName = string.Format("NetworkData_{0:yyyyMMddHHmmss}", DateTime.Now)
             };
             if (dialog.ShowDialog() != DialogResult.OK)
                 return;

@@ -147,6 +147,12 @@ namespace ServoNetworkDebug
                 DashStyle = System.Drawing.Drawing2D.DashStyle.Solid
             };
             e.Graphics.DrawRectangles(pn, rects.ToArray());
+            br1.Dispose();
+            br2.Dispose();
+            sBrush.Dispose();
+            sbr.Dispose();
+            f.Dispose();
+            pn.Dispose();
         }
 
         /// <summary>

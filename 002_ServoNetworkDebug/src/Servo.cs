@@ -754,18 +754,19 @@ namespace ServoNetworkDebug
                 {
                     continue;
                 }
-                readItems.Add(this.ParameterInfo.FindParam(valueList[i].SerialNumber));
-                readValues.Add(readItems[i].ModbusAddress);
+                var readItem = this.ParameterInfo.FindParam(valueList[i].SerialNumber);
+                readItems.Add(readItem);
+                readValues.Add(readItem.ModbusAddress);
                 // 32-bit parameters occupy two consecutive addresses and 64-bit parameters occupy
                 // four. All of them go into the address list so Gouping can merge contiguous runs.
-                if (readItems[i].BitLength == 32 || readItems[i].BitLength == 64)
+                if (readItem.BitLength == 32 || readItem.BitLength == 64)
                 {
-                    readValues.Add((UInt16)(readItems[i].ModbusAddress + 1));
+                    readValues.Add((UInt16)(readItem.ModbusAddress + 1));
                 }
-                if (readItems[i].BitLength == 64)
+                if (readItem.BitLength == 64)
                 {
-                    readValues.Add((UInt16)(readItems[i].ModbusAddress + 2));
-                    readValues.Add((UInt16)(readItems[i].ModbusAddress + 3));
+                    readValues.Add((UInt16)(readItem.ModbusAddress + 2));
+                    readValues.Add((UInt16)(readItem.ModbusAddress + 3));
                 }
             }
             // Gouping returns run lengths. The read offset advances through readValues by each
@@ -1275,9 +1276,12 @@ namespace ServoNetworkDebug
                     }
                 }
             });
-            // Read returns null on a link failure or cancel, and the ForEach below would then
-            // throw.
+            // Read returns null on a link failure or cancel, and errMsg tells which.
             items = this.Read(slaveAdd, items, out errMsg);
+            if (items == null)
+            {
+                return false;
+            }
             items.ForEach(item =>
             {
                 // Terminal parameters the user left unselected are not refreshed, so their pending
@@ -1351,6 +1355,10 @@ namespace ServoNetworkDebug
                 var readList = tmpList.ConvertAll(o => new ServoParaVal(o, 0, slave));
                 string errMsg;
                 readList = this.Read(slave, readList, out errMsg);
+                if (readList == null)
+                {
+                    return;
+                }
                 readList.ForEach(item => this.UpdatePara(slave, item));
             };
 
@@ -1849,7 +1857,7 @@ namespace ServoNetworkDebug
             // through the version-conversion rules.
             if (this.ServoInfo.Firmversion == servo.ServoInfo.Firmversion)
             {
-                this.ModifiedParameter = this.FindFileDifData(servo.ServoParamValue, true);
+                this.ModifiedParameter = this.FindFileDifData(servo.ServoParamValue.ConvertAll(o => new ServoParaVal(o.SerialNumber, o.Value, o.AxisNum)), true);
                 return;
             }
             var data = this.VersionChange(servo);
