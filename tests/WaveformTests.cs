@@ -154,6 +154,20 @@ namespace Tests
             // firmware 3710 is later than 3220: these drives have no sampling ratio
             Assert.False(Get<ComboBox>("cbxRadio").Visible);
             Assert.Equal(2, All<Button>(Get<GroupBox>("gbxEnable")).Count);
+
+            // Three drives: each axis has a label and a button cell of its own.
+            var network = Path.GetTempFileName();
+            var text = File.ReadAllText(_networkFile);
+            var first = text.IndexOf("slave 0x556");
+            File.WriteAllText(network, text.Replace("slave 0x00000002", text.Substring(first, text.IndexOf("# Station 2") - first)));
+            Environment.SetEnvironmentVariable("ECMASTER_NETWORK", network);
+            Command(_network, "扫描");
+            Command(_network, "波形曲线");
+            var three = Application.OpenForms.OfType<WaveformForm>().Single(f => f != _form);
+            var panel = (TableLayoutPanel)((GroupBox)typeof(ParaConfig).GetField("gbxEnable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(three.Para)).Controls[0];
+            Assert.Equal(6, panel.Controls.Cast<Control>().Select(c => panel.GetCellPosition(c)).Distinct().Count());
+            three.Close();
+            File.Delete(network);
         }
 
         [Fact]
@@ -177,6 +191,10 @@ namespace Tests
             Get<TextBox>("txtNum").Text = "100";
             Call("txtNum_Validating", null);
             Assert.Equal(new short[] { 100, 100 }, new[] { StartScanTests.Register(1, 0x0812), StartScanTests.Register(2, 0x0812) });
+            // A count that is not a number goes back to the drives' count.
+            Get<TextBox>("txtNum").Text = "1x0";
+            Call("txtNum_Validating", null);
+            Assert.Equal("100", Get<TextBox>("txtNum").Text);
 
             Select(Get<ComboBox>("cbxTriggerChannel"), "速度反馈");
             NotifyManager.RefreshUI.Notify(null, EventArgs.Empty);
@@ -186,6 +204,15 @@ namespace Tests
             // 660 rpm of a 6000 rpm motor is 0.1 of 1.1 x max speed, as a float
             var bytes = BitConverter.GetBytes(StartScanTests.Register(2, 0x0814)).Concat(BitConverter.GetBytes(StartScanTests.Register(2, 0x0815))).ToArray();
             Assert.Equal(0.1f, BitConverter.ToSingle(bytes, 0), 5);
+            // a fixed-point channel (IQ24) takes 0.1 with 24 fraction bits, and shows the threshold read back
+            Select(Get<ComboBox>("cbxTriggerChannel"), "速度反馈(定点)");
+            NotifyManager.RefreshUI.Notify(null, EventArgs.Empty);
+            Get<TextBox>("tbxTriggerThreshold").Text = "660";
+            Call("tbxTriggerThreshold_Validating", null);
+            bytes = BitConverter.GetBytes(StartScanTests.Register(2, 0x0814)).Concat(BitConverter.GetBytes(StartScanTests.Register(2, 0x0815))).ToArray();
+            Assert.Equal((int)(0.1 * (1 << 24)), BitConverter.ToInt32(bytes, 0));
+            NotifyManager.RefreshUI.Notify(null, EventArgs.Empty);
+            Assert.Equal(660, double.Parse(Get<TextBox>("tbxTriggerThreshold").Text), 2);
             Select(Get<ComboBox>("cbxTriggerCondition"), "高于阈值");
             Assert.Equal(2, StartScanTests.Register(2, 0x0816));
 
@@ -268,6 +295,9 @@ namespace Tests
             Assert.Equal(1000, xy.Points.Count);
             Assert.Equal(-13200, xy.Points[0].X, 3);
             Assert.Equal(-10, xy.Points[0].Y, 3);
+            // a ratio at the control's bound is restored
+            set.InitControl(_form.Data, ((ComboBox)field("cbxXAxis")).Items.Cast<ItemStruct>().ToList(), new ServoWaveformCurve.Definition.XyChartConfig { XIndex = 0, YIndex = 1 });
+            Assert.Equal(1, ((NumericUpDown)field("nudXMolecular")).Value);
         }
 
         [Fact]

@@ -88,13 +88,13 @@ namespace ServoWaveformCurve
                     bytes = BitConverter.GetBytes((uint)val);
                     break;
                 case SampleDataType.IQ16:
-                    bytes = BitConverter.GetBytes(val);
+                    bytes = BitConverter.GetBytes((int)(val * Math.Pow(2, 16)));
                     break;
                 case SampleDataType.IQ24:
-                    bytes = BitConverter.GetBytes(val);
+                    bytes = BitConverter.GetBytes((int)(val * Math.Pow(2, 24)));
                     break;
                 case SampleDataType.IQ31:
-                    bytes = BitConverter.GetBytes(val);
+                    bytes = BitConverter.GetBytes((int)(val * Math.Pow(2, 31)));
                     break;
                 case SampleDataType.INT64:
                     bytes = BitConverter.GetBytes((Int64)val);

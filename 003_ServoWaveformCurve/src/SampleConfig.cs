@@ -282,9 +282,8 @@ namespace ServoWaveformCurve
                     return;
                 }
                 // Keeps the history at most 20 entries by dropping the oldest, the last one,
-                // before a new entry might be added. This happens even when the name already
-                // exists and nothing new is inserted.
-                if (val.SaveConfig.Count == 20)
+                // before a new name is added.
+                if (val.SaveConfig.Count == 20 && !val.SaveConfig.Exists(c => c.Name == SaveConfig.Name))
                 {
                     val.SaveConfig.RemoveAt(val.SaveConfig.Count - 1);
                 }

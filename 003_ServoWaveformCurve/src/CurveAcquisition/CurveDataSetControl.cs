@@ -97,25 +97,25 @@ namespace ServoWaveformCurve.CurveAcquisition
             btnColor.BackColor = config.CurveColor;
             chkShow.Checked = config.IsVisible;
 
-            // NumericUpDown.Value throws outside Minimum..Maximum. Only values strictly between
-            // the bounds are applied, and any other value leaves the control as it was.
-            if ((decimal)config.XMolecular > nudXMolecular.Minimum
-                && (decimal)config.XMolecular < nudXMolecular.Maximum)
+            // NumericUpDown.Value throws outside Minimum..Maximum. Only values within the bounds
+            // are applied, and any other value leaves the control as it was.
+            if ((decimal)config.XMolecular >= nudXMolecular.Minimum
+                && (decimal)config.XMolecular <= nudXMolecular.Maximum)
             {
                 nudXMolecular.Value = config.XMolecular;
             }
-            if ((decimal)config.XDenominator > nudXDenominator.Minimum
-                && (decimal)config.XDenominator < nudXDenominator.Maximum)
+            if ((decimal)config.XDenominator >= nudXDenominator.Minimum
+                && (decimal)config.XDenominator <= nudXDenominator.Maximum)
             {
                 nudXDenominator.Value = config.XDenominator;
             }
-            if ((decimal)config.YMolecular > nudYMolecular.Minimum
-                && (decimal)config.YMolecular < nudYMolecular.Maximum)
+            if ((decimal)config.YMolecular >= nudYMolecular.Minimum
+                && (decimal)config.YMolecular <= nudYMolecular.Maximum)
             {
                 nudYMolecular.Value = config.YMolecular;
             }
-            if ((decimal)config.YDenominator > nudYDenominator.Minimum
-                && (decimal)config.YDenominator < nudYDenominator.Maximum)
+            if ((decimal)config.YDenominator >= nudYDenominator.Minimum
+                && (decimal)config.YDenominator <= nudYDenominator.Maximum)
             {
                 nudYDenominator.Value = config.YDenominator;
             }

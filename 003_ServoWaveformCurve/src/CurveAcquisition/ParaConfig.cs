@@ -247,6 +247,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         private void InitEnableSetting()
         {
             _enableButtons = new List<Button>();
+            gbxEnable.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
             gbxEnable.Controls.Clear();
 
             var slaveAdds = InteractiveInterface.GetAxisCount();
@@ -267,6 +268,11 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 tmpPanel.RowStyles[i].SizeType = SizeType.AutoSize;
             }
+            float dpiY;
+            using (var graphics = CreateGraphics())
+            {
+                dpiY = graphics.DpiY;
+            }
             slaveAdds.ForEach(slaveAddr =>
             {
                 var i = slaveAdds.IndexOf(slaveAddr);
@@ -286,14 +292,14 @@ namespace ServoWaveformCurve.CurveAcquisition
                     Anchor = AnchorStyles.Left,
                     Margin = new Padding(1),
                     BackColor = SystemColors.Control,
-                    Size = new Size((int)(78 * CreateGraphics().DpiY / 96), (int)(23 * CreateGraphics().DpiY / 96)),
+                    Size = new Size((int)(78 * dpiY / 96), (int)(23 * dpiY / 96)),
                     AutoSize = ServoDataStructure.Lang.Nation == "en"
                 };
                 enableButton.Click += btnEnable_Click;
                 _enableButtons.Add(enableButton);
                 var index = i % 2;
-                var columnIndex = i / 2;
-                var coloumnIndex2 = (i / 2) + 1;
+                var columnIndex = (i / 2) * 2;
+                var coloumnIndex2 = columnIndex + 1;
                 tmpPanel.Controls.Add(label, columnIndex, index);
                 tmpPanel.Controls.Add(enableButton, coloumnIndex2, index);
             });
@@ -1404,7 +1410,8 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         private void WriteSampleTime(bool isNeedMax)
         {
-            if (string.IsNullOrEmpty(txtNum.Text.Trim()))
+            int number;
+            if (!int.TryParse(txtNum.Text.Trim(), out number))
             {
                 txtNum.Text = _sampleConfig.SaveConfig.SamplingNum;
                 return;
@@ -1481,13 +1488,18 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         private void SetSize()
         {
+            float dpiY;
+            using (var graphics = CreateGraphics())
+            {
+                dpiY = graphics.DpiY;
+            }
             if (NativeMethods.IsHorizontalScrollBarVisible(panel1))
             {
-                Height = (int)(95 * CreateGraphics().DpiY / 96);
+                Height = (int)(95 * dpiY / 96);
             }
             if (!NativeMethods.IsHorizontalScrollBarVisible(panel1))
             {
-                Height = (int)(77 * CreateGraphics().DpiY / 96);
+                Height = (int)(77 * dpiY / 96);
             }
         }
         #endregion
@@ -1650,7 +1662,8 @@ namespace ServoWaveformCurve.CurveAcquisition
             this.comboBox13 = new ComboBox();
             this.checkBox13 = new CheckBox();
             this.ch13Color = new Button();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.components = new Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.gbxEnable = new GroupBox();
             this.panel1 = new Panel();

@@ -227,7 +227,8 @@ namespace ServoWaveformCurve.Definition
         {
             var bytes = BitConverter.GetBytes(low).Concat(BitConverter.GetBytes(high)).ToArray();
             float val;
-            switch (CurveData.GetDataTypeByChannelType(channel))
+            var type = CurveData.GetDataTypeByChannelType(channel);
+            switch (type)
             {
                 case SampleDataType.INT32:
                 case SampleDataType.INT64:
@@ -236,6 +237,13 @@ namespace ServoWaveformCurve.Definition
                 case SampleDataType.UINT32:
                 case SampleDataType.UINT64:
                     val = BitConverter.ToUInt32(bytes, 0);
+                    break;
+                case SampleDataType.IQ16:
+                case SampleDataType.IQ24:
+                case SampleDataType.IQ31:
+                    object fixedPoint;
+                    CurveData.ByteConvert(out fixedPoint, bytes, type);
+                    val = (float)(double)fixedPoint;
                     break;
                 default:
                     val = BitConverter.ToSingle(bytes, 0);
