@@ -9,7 +9,7 @@ using Utility.ServoDataStructure;
 namespace ServoNetworkDebug
 {
     /// <summary>
-    /// 波形窗口的接入：以扫描到的伺服（站号即从站地址，轴0）实现 003 的通讯接口，并打开波形窗口
+    /// 波形窗口的接入：以扫描到的伺服（站号即从站地址，轴0）实现 ServoWaveformCurve 的通讯接口，并打开波形窗口
     /// </summary>
     internal static class WaveformHost
     {
