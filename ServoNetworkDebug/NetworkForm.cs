@@ -154,8 +154,8 @@ namespace ServoNetworkDebug
                 string errMsg;
                 if (servo.WriteData(servo.SelectedParams(false), servo.SelectedParams(true), out errMsg))
                 {
-                    pending.ForEach(p => (servo.ModifiedParameter.Exists(m => m.SerialNumber == p.SerialNumber && m.AxisNum == p.ComparaAxis) ? unwritable : written)
-                        .Add(string.Format("ID-{0} {1} {2}：{3} → {4}", servo.SlaveStationNo, p.SerialNumber, p.Name, p.RawData, p.ComparaData)));
+                    pending.ForEach(p => (servo.ModifiedParameter.Exists(m => m.SerialNumber == p.SerialNumber && m.AxisNum == p.CompareAxis) ? unwritable : written)
+                        .Add(string.Format("ID-{0} {1} {2}：{3} → {4}", servo.SlaveStationNo, p.SerialNumber, p.Name, p.RawData, p.CompareData)));
                 }
                 else
                 {

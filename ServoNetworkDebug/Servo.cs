@@ -286,8 +286,8 @@ namespace ServoNetworkDebug
                 encoderParams.Clear();
             }
             // Feedprecision is stored as a string, so this parse throws on an axis missing from
-            // MotorBaiscInfos or on a non-numeric text.
-            var feedprecision = Double.Parse(this.ServoInfo.MotorBaiscInfos[slaveAdd].Feedprecision);
+            // MotorBasicInfos or on a non-numeric text.
+            var feedprecision = Double.Parse(this.ServoInfo.MotorBasicInfos[slaveAdd].Feedprecision);
 
             // The pulse count comes as two decimal words: low units plus high ten-thousands. For
             // example, 5000 and 2 give 25000. Zero in both falls through to the gear-ratio forms
@@ -337,23 +337,23 @@ namespace ServoNetworkDebug
 
             #region P3参数初始化
             decimal tempI = 100;
-            decimal motParaIp = this.ServoInfo.MotorBaiscInfos[axisNo].Peakcurrent * tempI;
-            decimal motParaItn = this.ServoInfo.MotorBaiscInfos[axisNo].Ratedcurrent;
+            decimal motParaIp = this.ServoInfo.MotorBasicInfos[axisNo].Peakcurrent * tempI;
+            decimal motParaItn = this.ServoInfo.MotorBasicInfos[axisNo].Ratedcurrent;
             // The current scale is peak current over rated current in percent. For example, 9.00 A
             // peak with 3.00 A rated gives 300. A rated current of zero gives 0 instead of
             // dividing.
             decimal defaultIScale = motParaItn == 0 ? 0 : motParaIp / motParaItn;
             int paraIScale = (int)defaultIScale;
             var p3Para = new List<ServoParaVal> {
-                new ServoParaVal("P2-17", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Ratedspeed) / 3),
-                new ServoParaVal("P3-14", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Maxspeed)),
-                new ServoParaVal("P3-15", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Maxspeed)),
-                new ServoParaVal("P3-16", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Ratedspeed)),
-                new ServoParaVal("P3-17", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Ratedspeed)),
-                new ServoParaVal("P3-19", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Ratedspeed)),
-                new ServoParaVal("P3-20", Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Ratedspeed)),
-                new ServoParaVal("P3-21", ((Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Maxspeed) * 11)/10)),
-                new ServoParaVal("P3-22", ((Int32.Parse(this.ServoInfo.MotorBaiscInfos[axisNo].Maxspeed) * 11) /10 )),
+                new ServoParaVal("P2-17", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Ratedspeed) / 3),
+                new ServoParaVal("P3-14", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Maxspeed)),
+                new ServoParaVal("P3-15", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Maxspeed)),
+                new ServoParaVal("P3-16", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Ratedspeed)),
+                new ServoParaVal("P3-17", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Ratedspeed)),
+                new ServoParaVal("P3-19", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Ratedspeed)),
+                new ServoParaVal("P3-20", Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Ratedspeed)),
+                new ServoParaVal("P3-21", ((Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Maxspeed) * 11)/10)),
+                new ServoParaVal("P3-22", ((Int32.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Maxspeed) * 11) /10 )),
                 new ServoParaVal("P3-28", paraIScale),
                 new ServoParaVal("P3-29", paraIScale),
                 new ServoParaVal("P3-30", paraIScale),
@@ -632,7 +632,7 @@ namespace ServoNetworkDebug
         /// </summary>
         private Communication.ErrorCode ReadMotorInfo(int typeCode, int serialType)
         {
-            this.ServoInfo.MotorBaiscInfos = new Dictionary<byte, MotorBasicInfo>();
+            this.ServoInfo.MotorBasicInfos = new Dictionary<byte, MotorBasicInfo>();
             var ec = Communication.ErrorCode.Success;
             foreach (var b in this.AxisList)
             {
@@ -679,7 +679,7 @@ namespace ServoNetworkDebug
                     mbiTmp.Feedprecision = Math.Pow(2, result1[7]).ToString(CultureInfo.CurrentCulture);
 
                 }
-                this.ServoInfo.MotorBaiscInfos.Add(b, mbiTmp);
+                this.ServoInfo.MotorBasicInfos.Add(b, mbiTmp);
             }
             return ec;
         }
@@ -758,7 +758,7 @@ namespace ServoNetworkDebug
                 readItems.Add(readItem);
                 readValues.Add(readItem.ModbusAddress);
                 // 32-bit parameters occupy two consecutive addresses and 64-bit parameters occupy
-                // four. All of them go into the address list so Gouping can merge contiguous runs.
+                // four. All of them go into the address list so Grouping can merge contiguous runs.
                 if (readItem.BitLength == 32 || readItem.BitLength == 64)
                 {
                     readValues.Add((UInt16)(readItem.ModbusAddress + 1));
@@ -769,9 +769,9 @@ namespace ServoNetworkDebug
                     readValues.Add((UInt16)(readItem.ModbusAddress + 3));
                 }
             }
-            // Gouping returns run lengths. The read offset advances through readValues by each
+            // Grouping returns run lengths. The read offset advances through readValues by each
             // run, so the runs must cover readValues in order.
-            var list = Utility.ReadwriteOperation.Gouping(readValues);
+            var list = Utility.ReadwriteOperation.Grouping(readValues);
             var destList = new List<short>();
             var temp = 0;
 
@@ -1461,8 +1461,8 @@ namespace ServoNetworkDebug
                     Name = para.Name,
                     RawData = item.Value,
                     RawAxis = item.AxisNum,
-                    ComparaData = this.ModifiedParameter[index].Value,
-                    ComparaAxis = this.ModifiedParameter[index].AxisNum
+                    CompareData = this.ModifiedParameter[index].Value,
+                    CompareAxis = this.ModifiedParameter[index].AxisNum
                 };
                 diffParas.Group.Add(info);
             });
@@ -1481,7 +1481,7 @@ namespace ServoNetworkDebug
                 {
                     return result;
                 }
-                result = a.ComparaAxis.CompareTo(b.ComparaAxis);
+                result = a.CompareAxis.CompareTo(b.CompareAxis);
                 return result;
             });
             return diffParas;
@@ -1663,7 +1663,7 @@ namespace ServoNetworkDebug
                     action(this._firstCheckGroup);
                     action(this._secondCheckGroup);
                     action(this._thirdCheckGroup);
-                    // The names are sorted so that reading lets Gouping merge adjacent addresses.
+                    // The names are sorted so that reading lets Grouping merge adjacent addresses.
                     tmp.Sort();
 
                     var temp1 = tmp.ConvertAll(o => new ServoParaVal(o, 0, i));

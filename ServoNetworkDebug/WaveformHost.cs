@@ -79,16 +79,16 @@ namespace ServoNetworkDebug
                     SerialNo = first.SerialNo,
                     Firmversion = first.Firmversion,
                     NaturalFrequency = first.NaturalFrequency,
-                    MotorBaiscInfos = new Dictionary<byte, MotorBasicInfo>()
+                    MotorBasicInfos = new Dictionary<byte, MotorBasicInfo>()
                 };
-                slaves.ForEach(slave => info.MotorBaiscInfos[slave] = servo(slave).ServoInfo.MotorBaiscInfos[0]);
+                slaves.ForEach(slave => info.MotorBasicInfos[slave] = servo(slave).ServoInfo.MotorBasicInfos[0]);
                 return info;
             };
             WaveformCurveComm.GetGearRatio = slave =>
             {
                 double pulses;
                 servo(slave).GetPulsePerRevolutionNum(0, out pulses);
-                return pulses == 0 ? 1 : double.Parse(servo(slave).ServoInfo.MotorBaiscInfos[0].Feedprecision) / pulses;
+                return pulses == 0 ? 1 : double.Parse(servo(slave).ServoInfo.MotorBasicInfos[0].Feedprecision) / pulses;
             };
 
             // ParaConfig registers itself at its Load, which may come while the window is built

@@ -24,7 +24,7 @@ namespace ServoWaveformCurve
             {
                 regs.Regs.ForEach(reg => items.Add(new ItemStruct(Lang.Tr(reg.Name), reg.Value)));
             }
-            channels.ForEach(cbx => Util.InitCombox(cbx, items));
+            channels.ForEach(cbx => Util.InitComboBox(cbx, items));
         }
 
         internal static void InitSampleMode(ComboBox cbx)
@@ -33,7 +33,7 @@ namespace ServoWaveformCurve
             {
                 return;
             }
-            Util.InitCombox(cbx, new List<ItemStruct>
+            Util.InitComboBox(cbx, new List<ItemStruct>
             {
                 new ItemStruct(Lang.Tr("连续采样"), (int)SampleMode.Normal),
                 new ItemStruct(Lang.Tr("手动触发"), (int)SampleMode.Manual),
@@ -46,7 +46,7 @@ namespace ServoWaveformCurve
         {
             var slaves = InteractiveInterface.GetAxisCount();
             var items = slaves.ConvertAll(slave => new ItemStruct(string.Format("ID-{0}", slave), slaves.IndexOf(slave)));
-            stations.ForEach(cbx => Util.InitCombox(cbx, items));
+            stations.ForEach(cbx => Util.InitComboBox(cbx, items));
         }
 
         internal static void InitSaveConfig(ComboBox cbx)
@@ -64,7 +64,7 @@ namespace ServoWaveformCurve
             object obj = new SaveParaConfig();
             XMLFile.Read(ref obj, string.Format("{0}/{1}_{2}_Config.xml", Application.StartupPath, servoType, di.Firmversion));
             var items = ((SaveParaConfig)obj).SaveConfig.ConvertAll(item => new ItemStruct(item.Name, 0));
-            Util.InitCombox(cbx, items);
+            Util.InitComboBox(cbx, items);
         }
 
         /// <summary>基频的整数分频</summary>
@@ -72,7 +72,7 @@ namespace ServoWaveformCurve
         {
             var natural = WaveformCurveComm.GetDeviceInfo().NaturalFrequency;
             var items = new List<int> { 1, 2, 4, 6, 9, 12, 18, 36, 72 }.ConvertAll(d => new ItemStruct((natural / d).ToString(), natural / d));
-            Util.InitCombox(cbx, items);
+            Util.InitComboBox(cbx, items);
         }
 
         internal static void InitColor(List<Button> buttons, List<Color> colors)
@@ -86,7 +86,7 @@ namespace ServoWaveformCurve
         /// <summary>触发条件（P8-22）</summary>
         internal static void InitTriggerConditions(ComboBox cbx)
         {
-            Util.InitCombox(cbx, new List<ItemStruct>
+            Util.InitComboBox(cbx, new List<ItemStruct>
             {
                 new ItemStruct(Lang.Tr("上升沿"), 0),
                 new ItemStruct(Lang.Tr("下降沿"), 1),

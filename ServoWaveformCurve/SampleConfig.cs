@@ -143,7 +143,7 @@ namespace ServoWaveformCurve
             // A name found in the list maps to its stored value; any other text is read as
             // hexadecimal, so "1A" gives 26, and text that is not hex throws, which the callers
             // catch as a configuration error.
-            var val = CurveUtility.IsExistNameInComboBox(a) ? (short)a.GetCombBoxItemValue(a.Text) : short.Parse(a.Text, NumberStyles.HexNumber);  
+            var val = CurveUtility.IsExistNameInComboBox(a) ? (short)a.GetComboBoxItemValue(a.Text) : short.Parse(a.Text, NumberStyles.HexNumber);  
             return val;
         }
         /// <summary>
@@ -175,7 +175,7 @@ namespace ServoWaveformCurve
             // 60000, which is divided by the motor feed precision to get the position step scale.
             var period = Convert.ToInt32(SaveConfig.SamplingFre) * 60;
             var devInfo = WaveformCurveComm.GetDeviceInfo();
-            var perDeltaPos = period / Convert.ToDouble(devInfo.MotorBaiscInfos[axis].Feedprecision);
+            var perDeltaPos = period / Convert.ToDouble(devInfo.MotorBasicInfos[axis].Feedprecision);
             // The gear ratio turns the motor-side scale into the output-side scale; only channels
             // 17490, 1604 and 5684 use this scaled value.
             var perDeltaPosOut = perDeltaPos * WaveformCurveComm.GetGearRatio(axis);
@@ -401,7 +401,7 @@ namespace ServoWaveformCurve
             // A known code shows its list name. An unknown negative code shows its name, or "不采样"
             // if it has none. An unknown positive code shows as hexadecimal, the same format
             // GetChannelVal parses.
-            SaveConfig.SamplingChannal[i] = res ? a.GetCombBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(a.GetCombBoxItemName((int)val))?Lang.Tr("不采样"): a.GetCombBoxItemName((int)val)) : Convert.ToString(val, 16));
+            SaveConfig.SamplingChannal[i] = res ? a.GetComboBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(a.GetComboBoxItemName((int)val))?Lang.Tr("不采样"): a.GetComboBoxItemName((int)val)) : Convert.ToString(val, 16));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Utility
     public static class ReadwriteOperation
     {
         /// <summary>Lengths of the runs of consecutive addresses, in list order.</summary>
-        public static List<int> Gouping(List<int> addresses)
+        public static List<int> Grouping(List<int> addresses)
         {
             var runs = new List<int>();
             for (var i = 0; i < addresses.Count; i++)

@@ -20,14 +20,14 @@ namespace Utility
             MessageBox.Show(msg, Lang.Tr("错误"), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        public static void InitCombox(ComboBox cbx, System.Collections.Generic.List<ItemStruct> items)
+        public static void InitComboBox(ComboBox cbx, System.Collections.Generic.List<ItemStruct> items)
         {
             cbx.Items.Clear();
             items.ForEach(item => cbx.Items.Add(item));
         }
 
         /// <summary>Value of the selected item, -1 when nothing is selected.</summary>
-        public static int GetCombBoxItemValue(this ComboBox cbx)
+        public static int GetComboBoxItemValue(this ComboBox cbx)
         {
             if (!(cbx.SelectedItem is ItemStruct))
             {
@@ -37,7 +37,7 @@ namespace Utility
         }
 
         /// <summary>Value of the item whose Name is name, -1 when there is none.</summary>
-        public static int GetCombBoxItemValue(this ComboBox cbx, string name)
+        public static int GetComboBoxItemValue(this ComboBox cbx, string name)
         {
             foreach (var obj in cbx.Items)
             {
@@ -50,7 +50,7 @@ namespace Utility
         }
 
         /// <summary>Name of the item whose value is value, null when there is none.</summary>
-        public static string GetCombBoxItemName(this ComboBox cbx, int value)
+        public static string GetComboBoxItemName(this ComboBox cbx, int value)
         {
             foreach (var obj in cbx.Items)
             {
@@ -63,7 +63,7 @@ namespace Utility
         }
 
         /// <summary>Name of the item whose value reads as value, null when there is none.</summary>
-        public static string GetCombBoxItemName(this ComboBox cbx, string value)
+        public static string GetComboBoxItemName(this ComboBox cbx, string value)
         {
             foreach (var obj in cbx.Items)
             {

@@ -143,7 +143,7 @@ namespace Tests
             Assert.Equal(Color.Silver, nodes[2].BackColor);
 
             var servo = _form._network.ServoList[2];
-            Assert.Equal("M60-0.2kW-3000rpm-17bit", servo.ServoInfo.MotorBaiscInfos[0].Motormodel);
+            Assert.Equal("M60-0.2kW-3000rpm-17bit", servo.ServoInfo.MotorBasicInfos[0].Motormodel);
             Assert.Equal(3, servo.ParameterGroupInfo.Count);
             Assert.Contains(servo.ServoParamValue, p => p.SerialNumber == "P3-33" && p.Value == 80);
             // A name asked twice is read once and answered twice.
@@ -219,7 +219,7 @@ namespace Tests
 
             var pending = _form.SelectedServo.GetWriteParameter().Group;
             Assert.Equal("P0-13", Assert.Single(pending).SerialNumber);
-            Assert.Equal(5, pending[0].ComparaData);
+            Assert.Equal(5, pending[0].CompareData);
 
             var messages = Run("写入修改");
             Assert.StartsWith("参数写入成功！", Assert.Single(messages));

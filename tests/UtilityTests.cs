@@ -76,7 +76,7 @@ namespace Tests
             ReadwriteOperation.DataProcessing(items, new List<short> { -2, 0x1234, 5678, 1234, 7 }, result);
             Assert.Equal(new[] { -2, 3, 12345678, 7, 7 }, result.ConvertAll(p => p.Value));
 
-            Assert.Equal(new List<int> { 2, 1, 3 }, ReadwriteOperation.Gouping(new List<int> { 1, 2, 0x10A, 0x301, 0x302, 0x303 }));
+            Assert.Equal(new List<int> { 2, 1, 3 }, ReadwriteOperation.Grouping(new List<int> { 1, 2, 0x10A, 0x301, 0x302, 0x303 }));
             Assert.Equal(65534, ReadwriteOperation.TypeConversion(-2, true));
             Assert.Equal(-2, ReadwriteOperation.TypeConversion(-2, false));
             Assert.Equal(12345678, ReadwriteOperation.ReadPulseParas("P0-11", 1234, 5678));

@@ -87,8 +87,8 @@ namespace ServoWaveformCurve.CurveAcquisition
         // 初始化下拉菜单
         private void InitChannelComboBox(List<ServoDataStructure.ItemStruct> items)
         {
-            Util.InitCombox(cbxXAxis, items);
-            Util.InitCombox(cbxYAxis, items);
+            Util.InitComboBox(cbxXAxis, items);
+            Util.InitComboBox(cbxYAxis, items);
         }
 
         // 数据更新到UI
@@ -230,8 +230,8 @@ namespace ServoWaveformCurve.CurveAcquisition
         {
             var pointPairList = new PointPairList();
 
-            var m = Util.GetCombBoxItemValue(cbxXAxis, cbxXAxis.Text);
-            var n = Util.GetCombBoxItemValue(cbxYAxis, cbxYAxis.Text);
+            var m = Util.GetComboBoxItemValue(cbxXAxis, cbxXAxis.Text);
+            var n = Util.GetComboBoxItemValue(cbxYAxis, cbxYAxis.Text);
             // The host must assign GetIndex and GetCount first, because invoking a null delegate
             // throws here.
             var curDataIndex = GetIndex();

@@ -99,7 +99,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             txtNum.Text = data.SampTimes;
             CurveUtility.SetComboBoxText(cbxTriggerChannel, data.TrigChannel);
             tbxTriggerThreshold.Text = data.TrigThreshold;
-            cbxTriggerCondition.Text = Util.GetCombBoxItemName(cbxTriggerCondition, data.TrigCondition);
+            cbxTriggerCondition.Text = Util.GetComboBoxItemName(cbxTriggerCondition, data.TrigCondition);
             for (var i = 0; i < 16; i++)
             {
                 var channnelValue = data.ChannelConfig[i / 4].Count > i % 4 ? data.ChannelConfig[i / 4][i % 4] : 0;
@@ -499,12 +499,12 @@ namespace ServoWaveformCurve.CurveAcquisition
         {
             get
             {
-                var stationNo = Util.GetCombBoxItemValue(cbxSampleAxis);
+                var stationNo = Util.GetComboBoxItemValue(cbxSampleAxis);
                 if (stationNo == -1)
                 {
                     return 0;
                 }
-                return Util.GetCombBoxItemValue(cbxSampleAxis, cbxSampleAxis.Text);
+                return Util.GetComboBoxItemValue(cbxSampleAxis, cbxSampleAxis.Text);
             }
         }
 
@@ -564,8 +564,8 @@ namespace ServoWaveformCurve.CurveAcquisition
 
                 var data = new SampConfigAndData
                 {
-                    SampMode = Util.GetCombBoxItemValue(cbxSampleMode, cbxSampleMode.Text),
-                    SampAxis = Util.GetCombBoxItemValue(cbxSampleAxis, cbxSampleAxis.Text),
+                    SampMode = Util.GetComboBoxItemValue(cbxSampleMode, cbxSampleMode.Text),
+                    SampAxis = Util.GetComboBoxItemValue(cbxSampleAxis, cbxSampleAxis.Text),
                     SampFreq = (WaveformCurveComm.GetDeviceInfo().NaturalFrequency / InteractiveInterface.GetParamVal(SlaveAdds[0], "P8-17").Value).ToString(),
                     SampTimes = txtNum.Text,
                     SampRatio = (100 - int.Parse(cbxRadio.Text)).ToString(),
@@ -589,7 +589,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 timer1.Enabled = true;
 
                 InteractiveInterface.OpenTimer();
-                if (Util.GetCombBoxItemValue(cbxSampleMode, cbxSampleMode.Text) == (int)SampleMode.Manual)
+                if (Util.GetComboBoxItemValue(cbxSampleMode, cbxSampleMode.Text) == (int)SampleMode.Manual)
                 {
                     btnManual.Enabled = true;
                 }
@@ -605,7 +605,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            var mode = Util.GetCombBoxItemValue(cbxSampleMode, cbxSampleMode.Text);
+            var mode = Util.GetComboBoxItemValue(cbxSampleMode, cbxSampleMode.Text);
 
             btnManual.Enabled = mode == (int)SampleMode.Manual;
             cbxSampleAxis.Enabled = !(mode == (int)SampleMode.Manual);
@@ -849,7 +849,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 return;
             }
 
-            var condition = Util.GetCombBoxItemValue(cbxTriggerCondition, cbxTriggerCondition.Text);
+            var condition = Util.GetComboBoxItemValue(cbxTriggerCondition, cbxTriggerCondition.Text);
             if (condition == _sampleConfig.SaveConfig.TriggerCondition)
             {
                 return;
@@ -1055,7 +1055,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 {
                     continue;
                 }
-                var stationNo = Util.GetCombBoxItemValue(_stationNo[i], _stationNo[i].Text);
+                var stationNo = Util.GetComboBoxItemValue(_stationNo[i], _stationNo[i].Text);
                 list.Add(stationNo);
             }
             return list;
@@ -1077,7 +1077,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             var cbxIndex = _channelSet.IndexOf(c);
             var hasItem = CurveUtility.IsExistNameInComboBox(_stationNo[cbxIndex]);
 
-            var stationNo = hasItem ? Util.GetCombBoxItemValue(_stationNo[cbxIndex], _stationNo[cbxIndex].Text) : 0;
+            var stationNo = hasItem ? Util.GetComboBoxItemValue(_stationNo[cbxIndex], _stationNo[cbxIndex].Text) : 0;
 
             _sampleConfig.SetChannel(InteractiveInterface.GetAxisCount(), c, stationNo, cbxIndex);
             WriteSampleTime(true);
@@ -1095,7 +1095,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             txtNum.Text = config.SamplingNum;
             CurveUtility.SetComboBoxText(cbxTriggerChannel, config.TriggerChannel);
             tbxTriggerThreshold.Text = config.TriggerThreshold;
-            var item = Util.GetCombBoxItemName(cbxTriggerCondition, config.TriggerCondition);
+            var item = Util.GetComboBoxItemName(cbxTriggerCondition, config.TriggerCondition);
             if (string.IsNullOrEmpty(item))
             {
                 cbxTriggerCondition.SelectedIndex = -1;
@@ -1143,7 +1143,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 }
                 else
                 {
-                    config.ChannelStationNo.Add((short)Util.GetCombBoxItemValue(item, item.Text));
+                    config.ChannelStationNo.Add((short)Util.GetComboBoxItemValue(item, item.Text));
                 }
             });
 
@@ -1268,7 +1268,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             channels.ForEach(item =>
             {
                 var hasItem = CurveUtility.IsExistNameInComboBox(item);
-                var isNeedChange = (hasItem && (Util.GetCombBoxItemValue(item, item.Text) != 0)) ||
+                var isNeedChange = (hasItem && (Util.GetComboBoxItemValue(item, item.Text) != 0)) ||
                                    (!hasItem && (item.Text != "0") && (item.Text != ""));
 
                 _isNeedChange.Add(isNeedChange);

@@ -62,7 +62,7 @@ namespace ServoWaveformCurve.Definition
         {
             if (IsExistNameInComboBox(a))
             {
-                return (short)a.GetCombBoxItemValue(a.Text);
+                return (short)a.GetComboBoxItemValue(a.Text);
             }
             short val;
             return short.TryParse(a.Text, NumberStyles.HexNumber, null, out val) ? val : (short)0;
@@ -184,7 +184,7 @@ namespace ServoWaveformCurve.Definition
         /// <summary>采样模式写到第axis个轴，其余轴写1</summary>
         internal static void SamplingMode(List<byte> slaves, ComboBox mode, int axis)
         {
-            var val = mode.GetCombBoxItemValue(mode.Text);
+            var val = mode.GetComboBoxItemValue(mode.Text);
             WriteAll(slaves, i => new List<ServoParaVal> { new ServoParaVal("P8-16", i == axis ? val : 1) });
         }
 
@@ -269,7 +269,7 @@ namespace ServoWaveformCurve.Definition
                 case 0x7320:
                 case 0x0628:
                     var info = WaveformCurveComm.GetDeviceInfo();
-                    scale = info.IsNormalDs5() ? Convert.ToInt32(info.MotorBaiscInfos.Values.First().Maxspeed) * 1.1 : 95.49296585513720;
+                    scale = info.IsNormalDs5() ? Convert.ToInt32(info.MotorBasicInfos.Values.First().Maxspeed) * 1.1 : 95.49296585513720;
                     break;
                 case 0x0502:
                 case 0x7502:

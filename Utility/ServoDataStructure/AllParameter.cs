@@ -17,7 +17,7 @@ namespace Utility.ServoDataStructure
         /// Parameters whose fit mode is forced to DM5F when the loaded file name contains DM5F or
         /// DM5K; matched by substring, so sub-field names like "P0-24.1" also match.
         /// </summary>
-        private static List<String> strs = new List<string>(){"P0-24", "P0-25", "P0-26", "P0-60", "P0-61", "P0-65", "P0-81", "P0-84", "P0-85"}; 
+        private static List<String> DM5FParas = new List<string>(){"P0-24", "P0-25", "P0-26", "P0-60", "P0-61", "P0-65", "P0-81", "P0-84", "P0-85"}; 
 
         public string Name { get; set; }
         public string FileVersion { get; set; }
@@ -378,10 +378,10 @@ namespace Utility.ServoDataStructure
             Name = allPara.Name;
             FileVersion = allPara.FileVersion;
 
-            Func<string, int, int> func1 = (serial, axisFitMode) =>
+            Func<string, int, int> getAxisFitMode = (serial, axisFitMode) =>
             {
-                // DM5F、DM5K 程序中 strs 所列参数的适配模式改为 DM5F
-                var isAppContainsStr = (Name.Contains("DM5F") || Name.Contains("DM5K")) && strs.Exists(serial.Contains);
+                // DM5F、DM5K 程序中 DM5FParas 所列参数的适配模式改为 DM5F
+                var isAppContainsStr = (Name.Contains("DM5F") || Name.Contains("DM5K")) && DM5FParas.Exists(serial.Contains);
                 return isAppContainsStr ? (int) ServoDataStructure.DeviceInfo.ServoModel.DM5F : axisFitMode;
             };
 
@@ -395,7 +395,7 @@ namespace Utility.ServoDataStructure
             }
 
             // 转换成内部类型
-            _paras.AddRange(allPara.Paras.ConvertAll(item => item.ConvertParam(func1, _alarmList)));
+            _paras.AddRange(allPara.Paras.ConvertAll(item => item.ConvertParam(getAxisFitMode, _alarmList)));
        }
 
         public void AddRange(List<RealParaItem> list)

@@ -15,7 +15,7 @@ namespace Utility.ServoDataStructure
         public void ReadFromXml()
         {
              // Comm.GetAllServoAlarm must be assigned before this call, or it throws.
-             AllServoAlarm o = (AllServoAlarm) Utility.ServoDataStructure.Comm.GetAllServoAlarm("AlarmInfo.xml");
+             AllServoAlarm o = Comm.GetAllServoAlarm("AlarmInfo.xml");
              AlarmLists = o.AlarmLists;
         }
     }

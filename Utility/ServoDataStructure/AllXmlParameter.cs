@@ -22,10 +22,10 @@ namespace Utility.ServoDataStructure
         public void ReadAllParaXml(string fileName)
         {
             // Loading is delegated to Comm.GetAllXmlParameter, which must be assigned before use.
-            object o = Comm.GetAllXmlParameter(fileName);
-            Name = ((AllXmlParameter)o).Name;
-            FileVersion = ((AllXmlParameter)o).FileVersion;
-            this.Paras = ((AllXmlParameter)o).Paras; 
+            AllXmlParameter o = Comm.GetAllXmlParameter(fileName);
+            Name = o.Name;
+            FileVersion = o.FileVersion;
+            this.Paras = o.Paras; 
         }
     }
 }

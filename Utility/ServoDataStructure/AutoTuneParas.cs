@@ -21,9 +21,9 @@ namespace Utility.ServoDataStructure
         {
             // Both file names are passed to the loader as given; the loader decides how each is
             // used.
-            object o = Utility.ServoDataStructure.Comm.GetAutoTuneParas("NewStatusRegister.xml", "StatusRegister.xml");
-            AllRegisterTypes = ((AutoTuneParas)o).AllRegisterTypes;
-            RelatedParas = ((AutoTuneParas)o).RelatedParas;
+            AutoTuneParas o = Comm.GetAutoTuneParas("NewStatusRegister.xml", "StatusRegister.xml");
+            AllRegisterTypes = o.AllRegisterTypes;
+            RelatedParas = o.RelatedParas;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Utility.ServoDataStructure
         public string Powfrequency = null;
         public int NaturalFrequency = 0;
         public int ZJNum = 0;
-        public Dictionary<byte, MotorBasicInfo> MotorBaiscInfos;
+        public Dictionary<byte, MotorBasicInfo> MotorBasicInfos;
         public bool isDS5CWithDS5C1;
         
 

@@ -9,21 +9,21 @@ namespace Utility.ServoDataStructure
         public string Name;
         public int RawData;
         public int RawAxis;
-        public int ComparaData;
-        public int ComparaAxis;
+        public int CompareData;
+        public int CompareAxis;
 
         public DifParaData()
         { 
         }
 
-        public DifParaData(string serialnumber, string name, int rawdata, int rawAxis, int comparadata, int comparaAxis)
+        public DifParaData(string serialnumber, string name, int rawdata, int rawAxis, int compareData, int compareAxis)
         {
             this.SerialNumber = serialnumber;
             this.Name = name;
             this.RawData = rawdata;
             this.RawAxis = rawAxis;
-            this.ComparaData = comparadata;
-            this.ComparaAxis = comparaAxis;
+            this.CompareData = compareData;
+            this.CompareAxis = compareAxis;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Utility.ServoDataStructure
         public void ReadLanguagePackXML()
         {
             List<LanguagePackage> lan = new List<LanguagePackage>();
-            object o = (object)lan;
+            object o = lan;
             string filePath =string.Format("{0}/config/LanguagePack.xml", Application.StartupPath);
             Read(ref o, filePath);
 

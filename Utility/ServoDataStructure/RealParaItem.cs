@@ -41,7 +41,9 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public Color ChangeStateColor(Func<bool> isNewStatus)
         {
-            var locked = isNewStatus() ? ChangeState == 0 || ChangeState == 3 : ChangeState != 1;
+            var locked = isNewStatus()
+                ? ChangeState == (int)AllParameter.ChangeState.RP || ChangeState == (int)AllParameter.ChangeState.RPRST
+                : ChangeState != (int)AllParameter.ChangeState.None;
             return locked ? Color.Red : Color.Black;
         }
 

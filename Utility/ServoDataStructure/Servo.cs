@@ -74,9 +74,9 @@ namespace Utility.ServoDataStructure
             var typeList = new List<string>();
             // With no motor info both strings end up empty; with two motors "A" and "B" MotorCode
             // becomes "A；B", joined by a full-width semicolon.
-            if (device.MotorBaiscInfos != null)
+            if (device.MotorBasicInfos != null)
             {
-                foreach (var motorBasicInfo in device.MotorBaiscInfos.Values)
+                foreach (var motorBasicInfo in device.MotorBasicInfos.Values)
                 {
                     codeList.Add(motorBasicInfo.Motorcode);
                     typeList.Add(motorBasicInfo.Motormodel);
@@ -168,10 +168,7 @@ namespace Utility.ServoDataStructure
                 var tmpparam = new List<ServoParaVal>();
                 foreach (var key in resourceDictionary.Keys)
                 {
-                    // Copied to a local so each lambda captures this key rather than the shared
-                    // loop variable.
-                    int key1 = key;
-                    List<ServoParaVal> pamVal = resourceDictionary[key].ConvertAll(o => new ServoParaVal { SerialNumber = o.SerialNumber, Value = o.Value, AxisNum = key1 });
+                    List<ServoParaVal> pamVal = resourceDictionary[key].ConvertAll(o => new ServoParaVal { SerialNumber = o.SerialNumber, Value = o.Value, AxisNum = key });
                     tmpparam.AddRange(pamVal);
                 }
                 return tmpparam;
@@ -257,7 +254,7 @@ namespace Utility.ServoDataStructure
 
         public void ReadVersionDifferernce()
         {
-            VersionDifferernceXml dif = (VersionDifferernceXml)Comm.GetVersionDifferernce("VersionMapping.xml");
+            VersionDifferernceXml dif = Comm.GetVersionDifferernce("VersionMapping.xml");
             Versions = dif.Versions;
         }
         ///<summary>获取所有变化参数信息</summary>
@@ -265,9 +262,8 @@ namespace Utility.ServoDataStructure
         {
             // Swapped so that startVer is the later version when the comparer orders it after
             // endVer; the walk then goes from startVer back toward endVer.
-            int cpCRes = Util.CompareNameDelegate(startVer, endVer);
             //如果变化后的版本号大于之前的版本号，则调换一下位置
-            if (cpCRes < 0)
+            if (Util.CompareNameDelegate(startVer, endVer) < 0)
             {
                 string tmpV = startVer;
                 startVer = endVer;
@@ -373,7 +369,7 @@ namespace Utility.ServoDataStructure
             {
                 SerialNumber = SerialNumber.Replace("~","～"),
                 Name = Lang.Tr(Name),
-                Unit = Unit==null?"-":Unit.IndexOf("\n", System.StringComparison.Ordinal) > 0 ? (Lang.Nation != "zh-CHS" ? Unit.Split('\n')[1] : Unit.Split('\n')[0]) : Unit,
+                Unit = Unit==null?"-":Unit.IndexOf("\n", System.StringComparison.Ordinal) > 0 ? (Lang.Nation != Lang.N_ZH ? Unit.Split('\n')[1] : Unit.Split('\n')[0]) : Unit,
                 DefaultValue = IsHex ? Convert.ToInt32(DefaultValue, 16) : Convert.ToInt32(DefaultValue),
                 Min = IsHex ? Convert.ToInt32(Min, 16) : Convert.ToInt32(Min),
                 Max = IsHex ? Convert.ToInt32(Max, 16) : Convert.ToInt32(Max),
@@ -389,9 +385,9 @@ namespace Utility.ServoDataStructure
             paramTable.AxisFitMode = func.Invoke(paramTable.SerialNumber, AxisFitMode);
             GetDescription(paramTable);
             GetAddress(paramTable);
-            GetComboxStruct(paramTable);
+            GetComboBoxStruct(paramTable);
             GetStartBitAndLength(paramTable, alarmList);
-            GetFitMod(paramTable);
+            GetFitMode(paramTable);
             return paramTable;
         }
 
@@ -437,7 +433,7 @@ namespace Utility.ServoDataStructure
             address += Convert.ToByte(tmp, 16);
             item.ModbusAddress = address;
         }
-        void GetComboxStruct(RealParaItem item)
+        void GetComboBoxStruct(RealParaItem item)
         {
             if (ComBoxName == null)
                 return;
@@ -496,7 +492,7 @@ namespace Utility.ServoDataStructure
                 item.IsHex = false;
             }
         }
-        void GetFitMod(RealParaItem item)
+        void GetFitMode(RealParaItem item)
         {
             if (FitMode == null)
                 return;

@@ -335,8 +335,8 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
         private void SecondaryProcessData(Servo servo)
         {
             ServoDataStructure.DeviceInfo info = servo.ServoInfo;
-            // MotorBaiscInfos must have an entry for this axis.
-            int conMaxspeed = Convert.ToInt32(info.MotorBaiscInfos[(byte)this.Axis].Maxspeed);
+            // MotorBasicInfos must have an entry for this axis.
+            int conMaxspeed = Convert.ToInt32(info.MotorBasicInfos[(byte)this.Axis].Maxspeed);
             double val = info.IsNormalDs5() ? conMaxspeed * 1.1 : 95.49296585513720;
             for (int i = 0; i < ChannelConfig.Count; i++)
             {
