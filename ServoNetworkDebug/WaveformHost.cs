@@ -22,7 +22,7 @@ namespace ServoNetworkDebug
             var slaves = servos.Keys.Select(key => (byte)key).ToList();
             Func<byte, Servo> servo = slave => servos[slave];
             InteractiveInterface.IsSerialPortOpen = () => slaves.Count > 0 && slaves.TrueForAll(slave => servo(slave).IsSerialPortOpen);
-            InteractiveInterface.GetAxisCount = () => new List<byte>(slaves);
+            InteractiveInterface.GetAxisList = () => new List<byte>(slaves);
             InteractiveInterface.IsEnable = slave => ReadRegisters(servo(slave), 0x2105, 1)[0] == 1;
             InteractiveInterface.CloseTimer = () => { };
             InteractiveInterface.OpenTimer = () => { };
@@ -49,10 +49,10 @@ namespace ServoNetworkDebug
                 servo(slave).Read(0, para, out value);
                 return value;
             };
-            InteractiveInterface.UpdataSingleParams = (slave, para) => servo(slave).UpdatePara(0, para);
+            InteractiveInterface.UpdateSingleParams = (slave, para) => servo(slave).UpdatePara(0, para);
             InteractiveInterface.WriteSingleRegister = (slave, address, value) => servo(slave).Write(0, address, (short)value);
             InteractiveInterface.WriteMultParam = (slave, paras) => servo(slave).Write(0, paras);
-            InteractiveInterface.UpdataMultParams = (slave, paras) => servo(slave).UpdatePara(0, paras);
+            InteractiveInterface.UpdateMultParams = (slave, paras) => servo(slave).UpdatePara(0, paras);
             InteractiveInterface.Notify = () =>
             {
                 // 重新读取所有伺服的P8参数，再通知界面刷新

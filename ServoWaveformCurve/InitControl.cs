@@ -41,10 +41,10 @@ namespace ServoWaveformCurve
             });
         }
 
-        /// <summary>轴号：项的值为驱动器在 GetAxisCount() 中的位置，名称为站号</summary>
+        /// <summary>轴号：项的值为驱动器在 GetAxisList() 中的位置，名称为站号</summary>
         internal static void InitStationNo(List<ComboBox> stations)
         {
-            var slaves = InteractiveInterface.GetAxisCount();
+            var slaves = InteractiveInterface.GetAxisList();
             var items = slaves.ConvertAll(slave => new ItemStruct(string.Format("ID-{0}", slave), slaves.IndexOf(slave)));
             stations.ForEach(cbx => Util.InitComboBox(cbx, items));
         }

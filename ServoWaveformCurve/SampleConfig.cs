@@ -65,7 +65,7 @@ namespace ServoWaveformCurve
                 {
                     var val = new ServoParaVal(rpi.SerialNumber, 0);
                     val = InteractiveInterface.ReadSingleParam(slave, val);
-                    InteractiveInterface.UpdataSingleParams(slave, val);
+                    InteractiveInterface.UpdateSingleParams(slave, val);
                 });
                 InteractiveInterface.Notify();
             }
@@ -110,7 +110,7 @@ namespace ServoWaveformCurve
                 {
                     var val = new ServoParaVal("P8-19", 0);
                     val = InteractiveInterface.ReadSingleParam(slaveAdd, val);
-                    InteractiveInterface.UpdataSingleParams(slaveAdd, val);
+                    InteractiveInterface.UpdateSingleParams(slaveAdd, val);
                 });
                 InteractiveInterface.Notify();
             }
@@ -129,7 +129,7 @@ namespace ServoWaveformCurve
                 short val = slaveAdd.IndexOf(slave) == axis ? channel : (short)0;
                 //修改MODBUS
                 InteractiveInterface.WriteSingleRegister(slave, data.ModbusAddress, (ushort)val);
-                InteractiveInterface.UpdataSingleParams(slave, new ServoParaVal(data.SerialNumber, val));
+                InteractiveInterface.UpdateSingleParams(slave, new ServoParaVal(data.SerialNumber, val));
             });
             return writeVal;
         }
@@ -246,7 +246,7 @@ namespace ServoWaveformCurve
                         val.Add(new ServoParaVal("P8-23", Convert.ToInt32(config.SamplingRatio)));
                     }
                     InteractiveInterface.WriteMultParam(slaveAdd, val);
-                    InteractiveInterface.UpdataMultParams(slaveAdd, val);
+                    InteractiveInterface.UpdateMultParams(slaveAdd, val);
                 });
             // P8-18 is written in a second pass, after every slave has its channels set, because
             // the depth is worked out from the channel layout across all slaves.
@@ -254,7 +254,7 @@ namespace ServoWaveformCurve
                 {
                     var val= new List<ServoParaVal>(){new ServoParaVal("P8-18",CurveUtility.MaxTimesByChannel(slaveAdds,config.SamplingNum))};
                     InteractiveInterface.WriteMultParam(slaveAdd, val);
-                    InteractiveInterface.UpdataMultParams(slaveAdd, val);
+                    InteractiveInterface.UpdateMultParams(slaveAdd, val);
                 });
             // This assigns the caller's list itself, so later changes made through either config
             // appear in both.

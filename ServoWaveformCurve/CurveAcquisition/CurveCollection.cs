@@ -10,7 +10,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// <summary>四个曲线图是否已按当前通道配置绘制</summary>
         public bool[] HasChart = { false, false, false, false };
         /// <summary>曲线图坐标已被缩放</summary>
-        public bool CoordinateChang;
+        public bool CoordinateChanged;
         public bool Enabled;
         public SampleConfig Config;
     }

@@ -65,7 +65,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         private List<byte> SlaveAdds
         {
-            get { return InteractiveInterface.GetAxisCount(); }
+            get { return InteractiveInterface.GetAxisList(); }
         }
 
         public ParaConfig()
@@ -250,7 +250,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             gbxEnable.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
             gbxEnable.Controls.Clear();
 
-            var slaveAdds = InteractiveInterface.GetAxisCount();
+            var slaveAdds = InteractiveInterface.GetAxisList();
             var tmpPanel = new TableLayoutPanel
             {
                 AutoSize = true,
@@ -537,7 +537,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             // 关闭系统定时器
             InteractiveInterface.CloseTimer();
             InteractiveInterface.LogReset("Read the waveform curve sampling data\r\n");
-            CurveCollection.Instance.CoordinateChang = false;
+            CurveCollection.Instance.CoordinateChanged = false;
             btnRead.Enabled = false;
             btnManual.Enabled = false;
             try
@@ -614,11 +614,11 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            if (InteractiveInterface.GetAxisCount == null)
+            if (InteractiveInterface.GetAxisList == null)
             {
                 return;
             }
-            CurveUtility.SamplingMode(InteractiveInterface.GetAxisCount(), cbxSampleMode, mode == (int) SampleMode.Manual ? 1 : CurrentSampleAxis);
+            CurveUtility.SamplingMode(InteractiveInterface.GetAxisList(), cbxSampleMode, mode == (int) SampleMode.Manual ? 1 : CurrentSampleAxis);
         }
 
         /// <summary>
@@ -1070,7 +1070,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// <param name="c"></param>
         private void ManualConfiguration(ComboBox c)
         {
-            if (InteractiveInterface.GetAxisCount == null)
+            if (InteractiveInterface.GetAxisList == null)
             {
                 return;
             }
@@ -1079,7 +1079,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
             var stationNo = hasItem ? Util.GetComboBoxItemValue(_stationNo[cbxIndex], _stationNo[cbxIndex].Text) : 0;
 
-            _sampleConfig.SetChannel(InteractiveInterface.GetAxisCount(), c, stationNo, cbxIndex);
+            _sampleConfig.SetChannel(InteractiveInterface.GetAxisList(), c, stationNo, cbxIndex);
             WriteSampleTime(true);
         }
         #endregion
@@ -1170,9 +1170,9 @@ namespace ServoWaveformCurve.CurveAcquisition
             a.BackColor = _colorDialog.Color;
             _isNeedChange.Clear();
 
-            var colorChange = new CruveAttribute
+            var colorChange = new CurveAttribute
             {
-                CruveIndex = GetChangeChannelIndex(_channelSet.GetRange(0, curveIndex + 1)),
+                CurveIndex = GetChangeChannelIndex(_channelSet.GetRange(0, curveIndex + 1)),
                 PaneIndex = panelIndex
             };
 
@@ -1180,7 +1180,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            colorChange.CruveColor = a.BackColor;
+            colorChange.CurveColor = a.BackColor;
 
             if (ChangeCurveColor != null)
             {
@@ -1191,9 +1191,9 @@ namespace ServoWaveformCurve.CurveAcquisition
         private void SetShowState(CheckBox a, int curveIndex, int panelIndex)
         {
             _isNeedChange.Clear();
-            var colorChange = new CruveAttribute
+            var colorChange = new CurveAttribute
             {
-                CruveIndex = GetChangeChannelIndex(_channelSet.GetRange(0, curveIndex + 1)),
+                CurveIndex = GetChangeChannelIndex(_channelSet.GetRange(0, curveIndex + 1)),
                 PaneIndex = panelIndex
             };
 

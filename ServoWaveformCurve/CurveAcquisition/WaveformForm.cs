@@ -56,13 +56,13 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 master.SetLayout(g, PaneLayout.SingleColumn);
             }
-            Graph.ZoomEvent += (s, before, after) => CurveCollection.Instance.CoordinateChang = true;
+            Graph.ZoomEvent += (s, before, after) => CurveCollection.Instance.CoordinateChanged = true;
             XyGraph.GraphPane.Title.Text = "XY";
 
             Para.ReadSampleData += OnReadSampleData;
             Para.GetSampleConfigAndData += OnGetSampleConfigAndData;
-            Para.ChangeCurveColor += (s, e) => ChangeCurve((CruveAttribute)e, line => line.Color = ((CruveAttribute)e).CruveColor);
-            Para.ChangeCurveVisible += (s, e) => ChangeCurve((CruveAttribute)e, line => line.IsVisible = ((CruveAttribute)e).ShowState);
+            Para.ChangeCurveColor += (s, e) => ChangeCurve((CurveAttribute)e, line => line.Color = ((CurveAttribute)e).CurveColor);
+            Para.ChangeCurveVisible += (s, e) => ChangeCurve((CurveAttribute)e, line => line.IsVisible = ((CurveAttribute)e).ShowState);
             Para.ChangeTabPage += OnChangeTabPage;
             XySet.GetIndex = () => 0;
             XySet.GetCount = () => Data.SampData.Where(d => d.Count > 0).Select(d => d.Count).DefaultIfEmpty(0).Min();
@@ -78,7 +78,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         {
             var sampleConfig = CurveCollection.Instance.Config;
             var config = sampleConfig.SaveConfig;
-            var slaves = InteractiveInterface.GetAxisCount();
+            var slaves = InteractiveInterface.GetAxisList();
             var channels = new List<ChannelConfigInfo>();
             for (var i = 0; i < 16; i++)
             {
@@ -175,7 +175,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 }
                 CurveCollection.Instance.HasChart[p] = true;
             }
-            if (!CurveCollection.Instance.CoordinateChang)
+            if (!CurveCollection.Instance.CoordinateChanged)
             {
                 Graph.AxisChange();
             }
@@ -184,10 +184,10 @@ namespace ServoWaveformCurve.CurveAcquisition
             XySet.DrawLine();
         }
 
-        private void ChangeCurve(CruveAttribute attribute, System.Action<LineItem> change)
+        private void ChangeCurve(CurveAttribute attribute, System.Action<LineItem> change)
         {
             LineItem line;
-            if (!_curves.TryGetValue(attribute.CruveIndex, out line))
+            if (!_curves.TryGetValue(attribute.CurveIndex, out line))
             {
                 return;
             }

@@ -171,7 +171,7 @@ namespace ServoWaveformCurve.Definition
             {
                 var val = values(i);
                 InteractiveInterface.WriteMultParam(slaves[i], val);
-                InteractiveInterface.UpdataMultParams(slaves[i], val);
+                InteractiveInterface.UpdateMultParams(slaves[i], val);
             }
             InteractiveInterface.Notify();
         }
@@ -295,7 +295,7 @@ namespace ServoWaveformCurve.Definition
 
         internal static void TrigManualMode()
         {
-            InteractiveInterface.GetAxisCount().ForEach(slave => InteractiveInterface.WriteSingleRegister(slave, ManualTriggerAddress, 1));
+            InteractiveInterface.GetAxisList().ForEach(slave => InteractiveInterface.WriteSingleRegister(slave, ManualTriggerAddress, 1));
         }
 
         /// <summary>软件使能：切换 SvON/SvOFF</summary>

@@ -11,8 +11,8 @@ namespace ServoWaveformCurve.Definition
     public static class InteractiveInterface
     {
         public static System.Func<bool> IsSerialPortOpen;
-        /// <summary>所有驱动器的站号（不是个数）</summary>
-        public static System.Func<List<byte>> GetAxisCount;
+        /// <summary>所有驱动器的站号</summary>
+        public static System.Func<List<byte>> GetAxisList;
         public static System.EventHandler BlankingLabel;
         public static System.Func<byte, bool> IsEnable;
         public static System.Action CloseTimer;
@@ -26,10 +26,10 @@ namespace ServoWaveformCurve.Definition
         public static System.Func<byte, ushort, ushort, short[]> ReadHoldingRegisters;
         public static System.Func<byte, ushort, ushort, System.Action<int>, short[]> ReadHoldingRegistersWithAc;
         public static System.Func<byte, ServoParaVal, ServoParaVal> ReadSingleParam;
-        public static System.Action<byte, ServoParaVal> UpdataSingleParams;
+        public static System.Action<byte, ServoParaVal> UpdateSingleParams;
         public static System.Action<byte, ushort, ushort> WriteSingleRegister;
         public static System.Action<byte, List<ServoParaVal>> WriteMultParam;
-        public static System.Action<byte, List<ServoParaVal>> UpdataMultParams;
+        public static System.Action<byte, List<ServoParaVal>> UpdateMultParams;
     }
 
     public static class WaveformCurveComm
@@ -81,11 +81,11 @@ namespace ServoWaveformCurve.Definition
         public Color CurveColor = Color.Red;
     }
 
-    internal class CruveAttribute : System.EventArgs
+    internal class CurveAttribute : System.EventArgs
     {
-        public int CruveIndex;
+        public int CurveIndex;
         public int PaneIndex;
-        public Color CruveColor;
+        public Color CurveColor;
         public bool ShowState;
     }
 
