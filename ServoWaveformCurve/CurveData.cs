@@ -37,15 +37,13 @@ namespace ServoWaveformCurve
         {
             var res = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1F13, 1);
 
-            var timeVal = int.Parse(res[0].ToString());
-            return timeVal;
+            return res[0];
         }
 
         public static int GetSampleChannel(byte slaveAdd)
         {
             var res = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1F17, 1);
-            var val = res[0];
-            return val;
+            return res[0];
         }
 
         /// <summary>
@@ -54,8 +52,7 @@ namespace ServoWaveformCurve
         public static int GetByteNum(byte slaveAdd)
         {
             var res = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1F16, 1);
-            var val = (ushort)res[0];
-            return val;
+            return (ushort)res[0];
         }
 
         /// <summary>
@@ -65,10 +62,9 @@ namespace ServoWaveformCurve
         public static SampleStat GetStat(byte slaveAdd)
         {
             var res = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1F15, 1);
-            var val = res[0];
             // The register is cast straight to SampleStat, so a value with no named member still
             // passes through unchanged.
-            return (SampleStat)val;
+            return (SampleStat)res[0];
         }
         #endregion
         #region 数据转换
@@ -259,8 +255,8 @@ namespace ServoWaveformCurve
                 {
                     return;
                 }
-                var sampleCount = GetByteNum(slaveAdd);
-                if (sampleCount == 0)
+                var byteCount = GetByteNum(slaveAdd);
+                if (byteCount == 0)
                 {
                     return;
                 }
@@ -268,7 +264,7 @@ namespace ServoWaveformCurve
 
                 // Each holding register carries 2 bytes, so 1000 bytes take 500 registers. With an
                 // odd count the last byte is not read.
-                var res = InteractiveInterface.ReadHoldingRegistersWithAc(slaveAdd, curDataCollect.Address, (ushort)(sampleCount / 2),
+                var res = InteractiveInterface.ReadHoldingRegistersWithAc(slaveAdd, curDataCollect.Address, (ushort)(byteCount / 2),
                     progressNotify);
 
                 curDataCollect.RawData = DataAlgorithm.ShortArrayToByteArray(res);

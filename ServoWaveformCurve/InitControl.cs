@@ -53,11 +53,11 @@ namespace ServoWaveformCurve
         {
             var di = WaveformCurveComm.GetDeviceInfo();
             var servoType = di.Servotype;
-            if ((di.Servoseries == 31) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3E_L) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3E_L";
             }
-            if ((di.Servoseries == 30) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3";
             }

@@ -143,8 +143,7 @@ namespace ServoWaveformCurve
             // A name found in the list maps to its stored value; any other text is read as
             // hexadecimal, so "1A" gives 26, and text that is not hex throws, which the callers
             // catch as a configuration error.
-            var val = CurveUtility.IsExistNameInComboBox(a) ? (short)a.GetComboBoxItemValue(a.Text) : short.Parse(a.Text, NumberStyles.HexNumber);  
-            return val;
+            return CurveUtility.IsExistNameInComboBox(a) ? (short)a.GetComboBoxItemValue(a.Text) : short.Parse(a.Text, NumberStyles.HexNumber);
         }
         /// <summary>
         /// 判断是否需要添加虚轴通道
@@ -213,20 +212,19 @@ namespace ServoWaveformCurve
             slaveAdds.ForEach(slaveAdd =>
                 {
                     List<ServoParaVal> val = new List<ServoParaVal>();
-                    var tempAdd = slaveAdds.IndexOf(slaveAdd);
+                    var slaveIndex = slaveAdds.IndexOf(slaveAdd);
                     //保存采样信息
                     for (var i = 0; i < 16; i++)
                     {
                         // A slot writes its channel only to the slave at the position in ChannelStationNo,
                         // and negative (host-side derived) codes are written as 0.
-                        var chan = config.ChannelStationNo[i] != tempAdd||config.ChannelConfig[i]<0 ? 0 : config.ChannelConfig[i];
-                        var updown = chan; 
-                        val.Add(new ServoParaVal(String.Format("P8-{0:D2}", i), updown));
+                        var chan = config.ChannelStationNo[i] != slaveIndex||config.ChannelConfig[i]<0 ? 0 : config.ChannelConfig[i];
+                        val.Add(new ServoParaVal(String.Format("P8-{0:D2}", i), chan));
                     }
                     // Only the slave at the SampleAxis position gets the chosen mode; every other
                     // slave is written 1, which RefreshSaveConfig reads as a slave that does not
                     // define the settings.
-                    val.Add(new ServoParaVal("P8-16", config.SampleAxis != tempAdd ? 1 : config.SamplingMode));
+                    val.Add(new ServoParaVal("P8-16", config.SampleAxis != slaveIndex ? 1 : config.SamplingMode));
                     // The drive stores a divider, not a frequency; if NaturalFrequency were 16000
                     // and the sampling frequency 1000, it would store 16. The value is truncated
                     // toward zero, and a sampling frequency of "0" throws.
@@ -401,7 +399,7 @@ namespace ServoWaveformCurve
             // A known code shows its list name. An unknown negative code shows its name, or "不采样"
             // if it has none. An unknown positive code shows as hexadecimal, the same format
             // GetChannelVal parses.
-            SaveConfig.SamplingChannal[i] = res ? a.GetComboBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(a.GetComboBoxItemName((int)val))?Lang.Tr("不采样"): a.GetComboBoxItemName((int)val)) : Convert.ToString(val, 16));
+            SaveConfig.SamplingChannal[i] = res ? a.GetComboBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(a.GetComboBoxItemName(val))?Lang.Tr("不采样"): a.GetComboBoxItemName(val)) : Convert.ToString(val, 16));
         }
     }
 }

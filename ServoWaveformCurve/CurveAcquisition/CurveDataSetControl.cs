@@ -99,23 +99,23 @@ namespace ServoWaveformCurve.CurveAcquisition
 
             // NumericUpDown.Value throws outside Minimum..Maximum. Only values within the bounds
             // are applied, and any other value leaves the control as it was.
-            if ((decimal)config.XMolecular >= nudXMolecular.Minimum
-                && (decimal)config.XMolecular <= nudXMolecular.Maximum)
+            if (config.XMolecular >= nudXMolecular.Minimum
+                && config.XMolecular <= nudXMolecular.Maximum)
             {
                 nudXMolecular.Value = config.XMolecular;
             }
-            if ((decimal)config.XDenominator >= nudXDenominator.Minimum
-                && (decimal)config.XDenominator <= nudXDenominator.Maximum)
+            if (config.XDenominator >= nudXDenominator.Minimum
+                && config.XDenominator <= nudXDenominator.Maximum)
             {
                 nudXDenominator.Value = config.XDenominator;
             }
-            if ((decimal)config.YMolecular >= nudYMolecular.Minimum
-                && (decimal)config.YMolecular <= nudYMolecular.Maximum)
+            if (config.YMolecular >= nudYMolecular.Minimum
+                && config.YMolecular <= nudYMolecular.Maximum)
             {
                 nudYMolecular.Value = config.YMolecular;
             }
-            if ((decimal)config.YDenominator >= nudYDenominator.Minimum
-                && (decimal)config.YDenominator <= nudYDenominator.Maximum)
+            if (config.YDenominator >= nudYDenominator.Minimum
+                && config.YDenominator <= nudYDenominator.Maximum)
             {
                 nudYDenominator.Value = config.YDenominator;
             }
@@ -136,7 +136,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         // UI更新到数据
         private XyChartConfig UiToData()
         {
-            var val = new XyChartConfig
+            return new XyChartConfig
             {
                 IsVisible = chkShow.Checked,
                 XIndex = cbxXAxis.SelectedIndex,
@@ -147,7 +147,6 @@ namespace ServoWaveformCurve.CurveAcquisition
                 YDenominator = (int)nudYDenominator.Value,
                 CurveColor = btnColor.BackColor
             };
-            return val;
         }
 
         #endregion

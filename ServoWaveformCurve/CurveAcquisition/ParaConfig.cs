@@ -1,4 +1,4 @@
-#region ﻿namespace
+#region namespace
 
 using System;
 using System.Collections.Generic;
@@ -73,7 +73,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             InitializeComponent();
         }
 
-        #region ﻿初始化方法  Methods
+        #region 初始化方法  Methods
 
         /// <summary>
         /// 初始化从文件中读取的配置信息
@@ -102,10 +102,10 @@ namespace ServoWaveformCurve.CurveAcquisition
             cbxTriggerCondition.Text = Util.GetComboBoxItemName(cbxTriggerCondition, data.TrigCondition);
             for (var i = 0; i < 16; i++)
             {
-                var channnelValue = data.ChannelConfig[i / 4].Count > i % 4 ? data.ChannelConfig[i / 4][i % 4] : 0;
+                var channelValue = data.ChannelConfig[i / 4].Count > i % 4 ? data.ChannelConfig[i / 4][i % 4] : 0;
 
                 var index = i;
-                CurveUtility.SetComboBoxText(_channelSet[i], (short)channnelValue, () => { data.ChannelConfig[index / 4][index % 4] = 0;});
+                CurveUtility.SetComboBoxText(_channelSet[i], (short)channelValue, () => { data.ChannelConfig[index / 4][index % 4] = 0;});
                 _colorBtn[i].BackColor = data.ChannelColor[i / 4].Count > i % 4 ? ColorTranslator.FromHtml(data.ChannelColor[i / 4][i % 4]) : _colorBtn[i].BackColor;
                 if (data.StationNo.Count != 0)
                 {
@@ -285,7 +285,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 };
                 var enableButton = new Button
                 {
-                    Text = ServoDataStructure.Lang.Nation == "zh-CHS" ? "软件使能" : "Software Enable",
+                    Text = ServoDataStructure.Lang.Nation == ServoDataStructure.Lang.N_ZH ? "软件使能" : "Software Enable",
                     Tag = slaveAddr,
                     Dock = DockStyle.None,
                     Enabled = false,
@@ -293,15 +293,14 @@ namespace ServoWaveformCurve.CurveAcquisition
                     Margin = new Padding(1),
                     BackColor = SystemColors.Control,
                     Size = new Size((int)(78 * dpiY / 96), (int)(23 * dpiY / 96)),
-                    AutoSize = ServoDataStructure.Lang.Nation == "en"
+                    AutoSize = ServoDataStructure.Lang.Nation == ServoDataStructure.Lang.N_EN
                 };
                 enableButton.Click += btnEnable_Click;
                 _enableButtons.Add(enableButton);
                 var index = i % 2;
                 var columnIndex = (i / 2) * 2;
-                var coloumnIndex2 = columnIndex + 1;
                 tmpPanel.Controls.Add(label, columnIndex, index);
-                tmpPanel.Controls.Add(enableButton, coloumnIndex2, index);
+                tmpPanel.Controls.Add(enableButton, columnIndex + 1, index);
             });
 
             gbxEnable.Controls.Clear();
@@ -402,7 +401,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         #endregion
 
-        #region ﻿事件  Event
+        #region 事件  Event
 
         private void ParaConfig_Load(object sender, EventArgs e)
         {
@@ -422,11 +421,11 @@ namespace ServoWaveformCurve.CurveAcquisition
         {
             var di = WaveformCurveComm.GetDeviceInfo();
             var servoType = di.Servotype;
-            if ((di.Servoseries == 31) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3E_L) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3E_L";
             }
-            if ((di.Servoseries == 30) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3";
             }
@@ -460,11 +459,11 @@ namespace ServoWaveformCurve.CurveAcquisition
             _sampleConfig.SaveConfig.Name = configurationName;
             var di = WaveformCurveComm.GetDeviceInfo();
             var servoType = di.Servotype;
-            if ((di.Servoseries == 31) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3E_L) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3E_L";
             }
-            if ((di.Servoseries == 30) && (di.SerialNo == 49))
+            if ((di.Servoseries == (int)DeviceInfo.ServoModel.DS3) && (di.SerialNo == (int)DeviceInfo.SerialType.Normal))
             {
                 servoType = "DS3";
             }
@@ -651,7 +650,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// <param name="e"></param>
         private void cbxRadio_SelectedIndexChanged(object sender, EventArgs e)
         {
-            WriteRadio();
+            WriteRatio();
             tabControl1.Focus();
         }
 
@@ -666,7 +665,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             tabControl1.Focus();
         }
 
-        #region ﻿通道配置  Configuration
+        #region 通道配置  Configuration
 
         /// <summary>
         /// 修改通道
@@ -718,7 +717,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             e.Handled = (e.KeyChar < 'a' || e.KeyChar > 'f')
                         && (e.KeyChar < 'A' || e.KeyChar > 'F')
                         && !char.IsNumber(e.KeyChar)
-                        && (e.KeyChar != 8);
+                        && (e.KeyChar != (char)Keys.Back);
         }
 
         private void channel_SelectedIndexChanged(object sender, EventArgs e)
@@ -746,7 +745,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         #endregion
 
-        #region ﻿ 基本设置  Basic Setting
+        #region  基本设置  Basic Setting
 
         /// <summary>
         /// 采样频率
@@ -759,7 +758,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         private void cbxFrequency_KeyPress(object sender, KeyPressEventArgs e)
         {
             e.Handled = !char.IsNumber(e.KeyChar);
-            if (e.KeyChar == 8)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 e.Handled = false;
             }
@@ -805,7 +804,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         #endregion
 
-        #region ﻿触发设置  Trigger Setting
+        #region 触发设置  Trigger Setting
 
         /// <summary>
         /// 改变触发通道
@@ -864,7 +863,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         {
             if ((e.KeyChar < '0') || (e.KeyChar > '9'))
             {
-                if ((e.KeyChar != 8) && (e.KeyChar != '.') && (e.KeyChar != '-'))
+                if ((e.KeyChar != (char)Keys.Back) && (e.KeyChar != '.') && (e.KeyChar != '-'))
                 {
                     e.Handled = true;
                 }
@@ -903,11 +902,11 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 e.Handled = true;
             }
-            if ((e.KeyChar != 8) && ((((TextBox)sender).SelectionStart > (((TextBox)sender).Text.LastIndexOf('.') + 3)) && (((TextBox)sender).Text.IndexOf(".", StringComparison.Ordinal) >= 0)))
+            if ((e.KeyChar != (char)Keys.Back) && ((((TextBox)sender).SelectionStart > (((TextBox)sender).Text.LastIndexOf('.') + 3)) && (((TextBox)sender).Text.IndexOf(".", StringComparison.Ordinal) >= 0)))
             {
                 e.Handled = true;
             }
-            if ((e.KeyChar != 8) &&
+            if ((e.KeyChar != (char)Keys.Back) &&
                 ((((TextBox)sender).SelectionStart >= (((TextBox)sender).Text.LastIndexOf('.'))) && (((TextBox)sender).Text.IndexOf(".", StringComparison.Ordinal) >= 0)))
             {
                 if (((((TextBox)sender).SelectionStart == (((TextBox)sender).Text.LastIndexOf('.') + 1)) ||
@@ -922,7 +921,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 }
             }
 
-            if ((_triggerValType == default(CurveData.TriggerValType)) && (e.KeyChar != '.') && (e.KeyChar != 8) && ((((TextBox)sender).Text == "0") && (((TextBox)sender).SelectionLength != ((TextBox)sender).TextLength)))
+            if ((_triggerValType == default(CurveData.TriggerValType)) && (e.KeyChar != '.') && (e.KeyChar != (char)Keys.Back) && ((((TextBox)sender).Text == "0") && (((TextBox)sender).SelectionLength != ((TextBox)sender).TextLength)))
             {
                 e.Handled = true;
             }
@@ -949,7 +948,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         #endregion
         #endregion
 
-        #region ﻿周期性任务  Task
+        #region 周期性任务  Task
 
         /// <summary>
         /// 切换选项卡
@@ -983,7 +982,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                     var num = int.Parse(txtNum.Text);
                     txtSampleTime.Text = Math.Round(num / (double)frequency * 1000, 4).ToString(CultureInfo.InvariantCulture);
                 }
-                #region ﻿界面更新     Page Update
+                #region 界面更新     Page Update
 
                 if (!CurveCollection.Instance.Enabled)
                 {
@@ -1005,16 +1004,16 @@ namespace ServoWaveformCurve.CurveAcquisition
                 {
                     btnRead.Enabled = SlaveAdds.TrueForAll(slaveAdd => (CurveData.GetStat(slaveAdd) == SampleStat.DONE));
 
-                    if (_sampleConfig.InitSampConfig && _i == 0)
+                    if (_sampleConfig.InitSampConfig && _initCount == 0)
                     {
                         _sampleConfig.InitSampConfig = false;
                         InitParaConfig(CurveCollection.Instance.Config);
-                        _i++;
+                        _initCount++;
                     }
                 }
                 else
                 {
-                    _i = 0;
+                    _initCount = 0;
                 }
 
                 #endregion
@@ -1027,10 +1026,10 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
             }
         }
-        int _i = 0;
+        int _initCount = 0;
         #endregion
 
-        #region ﻿公有属性  Properties
+        #region 公有属性  Properties
 
         /// <summary>
         /// 获取当前配置成功的通道
@@ -1062,7 +1061,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         }
         #endregion
 
-        #region ﻿保护方法  Methods
+        #region 保护方法  Methods
 
         /// <summary>
         /// 手动修改通道配置后自动检测采样数据
@@ -1084,7 +1083,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         }
         #endregion
 
-        #region ﻿私有方法  Methods
+        #region 私有方法  Methods
 
         private void DataToUi(Config config)
         {
@@ -1191,7 +1190,7 @@ namespace ServoWaveformCurve.CurveAcquisition
         private void SetShowState(CheckBox a, int curveIndex, int panelIndex)
         {
             _isNeedChange.Clear();
-            var colorChange = new CurveAttribute
+            var showChange = new CurveAttribute
             {
                 CurveIndex = GetChangeChannelIndex(_channelSet.GetRange(0, curveIndex + 1)),
                 PaneIndex = panelIndex
@@ -1201,11 +1200,11 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            colorChange.ShowState = a.Checked;
+            showChange.ShowState = a.Checked;
 
             if (ChangeCurveVisible != null)
             {
-                ChangeCurveVisible(this, colorChange);
+                ChangeCurveVisible(this, showChange);
             }
         }
 
@@ -1255,7 +1254,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             for (var i = 0; i < 16; i++)
             {
                 var j = i / 4;
-                axis[j].Add((short)0);
+                axis[j].Add(0);
             }
             return axis;
         }
@@ -1369,12 +1368,12 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         private void CheckNumValue(Control tb)
         {
-            if (tb.Name == cbxRadio.Name) { WriteRadio(); }
+            if (tb.Name == cbxRadio.Name) { WriteRatio(); }
 
             if (tb.Name == txtNum.Name) { WriteSampleTime(false); }
         }
 
-        private void WriteRadio()
+        private void WriteRatio()
         {
             if (InteractiveInterface.IsLaterVersion("3220"))
             {
@@ -1426,13 +1425,11 @@ namespace ServoWaveformCurve.CurveAcquisition
 
         private Config SampleConfigInfo()
         {
-            var confing = new Config();
             if (!(InteractiveInterface.IsSerialPortOpen()))
             {
-                return confing;
+                return new Config();
             }
-            confing = ReadSampleInfo();
-            return confing;
+            return ReadSampleInfo();
         }
 
         private Config ReadSampleInfo()
