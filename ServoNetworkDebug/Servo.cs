@@ -26,7 +26,7 @@ namespace ServoNetworkDebug
         /// <summary> 默认参数值集合 </summary>
         internal List<ServoParaVal> DefaultParamValue = new List<ServoParaVal>();
 
-        internal int MaxParameterCount { get { return this.AxisList.Count * (int)ParameterInfo.NormalCount; } }
+        internal int MaxParameterCount { get { return this.AxisList.Count * ParameterInfo.NormalCount; } }
 
         internal string SlaveName { get { return String.Format("ID-{0}：{1} {2}", this.SlaveStationNo, this.ServoInfo.Servotype, this.ServoInfo.Firmversion); } }
 
@@ -73,11 +73,11 @@ namespace ServoNetworkDebug
 
             // Series 30 and 31 with serial type 0x31 and no known type name fall back to fixed
             // folder names.
-            if (this.ServoInfo.Servoseries == 30 && this.ServoInfo.SerialNo == 0x31 && string.IsNullOrEmpty(this.ServoInfo.Servotype))
+            if (this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS3 && this.ServoInfo.SerialNo == (int)DeviceInfo.SerialType.Normal && string.IsNullOrEmpty(this.ServoInfo.Servotype))
             {
                 type = "DS3";
             }
-            if (this.ServoInfo.Servoseries == 31 && this.ServoInfo.SerialNo == 0x31 && string.IsNullOrEmpty(this.ServoInfo.Servotype))
+            if (this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS3E_L && this.ServoInfo.SerialNo == (int)DeviceInfo.SerialType.Normal && string.IsNullOrEmpty(this.ServoInfo.Servotype))
             {
                 type = "DS3E_L";
             }
@@ -113,11 +113,11 @@ namespace ServoNetworkDebug
                 return true;
             }
 
-            var ds5C = this.ServoInfo.Servoseries == 54 || this.ServoInfo.Servoseries == 59;
-            var ds5L = this.ServoInfo.Servoseries == 52 || this.ServoInfo.Servoseries == 57;
+            var ds5C = this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS5C || this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS5C1;
+            var ds5L = this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS5L || this.ServoInfo.Servoseries == (int)DeviceInfo.ServoModel.DS5L1;
             // The fallback applies only to serial type 49 with a DS5C series (54, 59) or a DS5L
             // series (52, 57).
-            if (this.ServoInfo.SerialNo != 49 || !ds5C && !ds5L)
+            if (this.ServoInfo.SerialNo != (int)DeviceInfo.SerialType.Normal || !ds5C && !ds5L)
             {
                 errMsg = Lang.Tr("没有找到该机型的配置文件！");
                 return false;
@@ -292,9 +292,9 @@ namespace ServoNetworkDebug
             // The pulse count comes as two decimal words: low units plus high ten-thousands. For
             // example, 5000 and 2 give 25000. Zero in both falls through to the gear-ratio forms
             // below.
-            if ((int)pulses[0] + pulses[1] * 10000 != 0)
+            if (pulses[0] + pulses[1] * 10000 != 0)
             {
-                pulseNum = (int)pulses[0] + pulses[1] * 10000;
+                pulseNum = pulses[0] + pulses[1] * 10000;
             }
             else if (pulses[2] != 0 && pulses[3] != 0)
             {
@@ -336,8 +336,7 @@ namespace ServoNetworkDebug
         {
 
             #region P3参数初始化
-            decimal tempI = 100;
-            decimal motParaIp = this.ServoInfo.MotorBasicInfos[axisNo].Peakcurrent * tempI;
+            decimal motParaIp = this.ServoInfo.MotorBasicInfos[axisNo].Peakcurrent * 100;
             decimal motParaItn = this.ServoInfo.MotorBasicInfos[axisNo].Ratedcurrent;
             // The current scale is peak current over rated current in percent. For example, 9.00 A
             // peak with 3.00 A rated gives 300. A rated current of zero gives 0 instead of
@@ -382,7 +381,7 @@ namespace ServoNetworkDebug
             #region 当机型系列号大于等于51时,平衡参数
             // Only newer series, or serial types above 0x31, carry balance parameters. For the
             // others, P1-39～P1-64 keep their file defaults.
-            if (this.ServoInfo.Servoseries >= 51 || this.ServoInfo.SerialNo > 0x31)
+            if (this.ServoInfo.Servoseries >= (int)DeviceInfo.ServoModel.DS5B || this.ServoInfo.SerialNo > (int)DeviceInfo.SerialType.Normal)
             {
                 //各轴主观的需要平衡的参数组
                 List<string> p1Namestr = new List<string>();
@@ -592,7 +591,7 @@ namespace ServoNetworkDebug
             {
                 // A DS3E series on serial type 49 is reported as DS3_E. It has to be remapped
                 // before the lookups below use result1[1].
-                if (result1[1] == (int)DeviceInfo.ServoModel.DS3E && servoType == 49)
+                if (result1[1] == (int)DeviceInfo.ServoModel.DS3E && servoType == (int)DeviceInfo.SerialType.Normal)
                 {
                     result1[1] = (int)DeviceInfo.ServoModel.DS3_E;
                 }
@@ -614,8 +613,8 @@ namespace ServoNetworkDebug
                 // GetRealName sees the remapped series code, because result1[1] was already
                 // changed above.
                 this.ServoInfo.Servotype = this.GetRealName(this.ServoInfo.Servotype, result1[1], intMotorModel, result1[7], result1[8]);
-                this.ServoInfo.SerialNo = (short)servoSerial.SerialType;
-                this.ServoInfo.ZJNum = specialNum == 0 ? 0 : specialNum;
+                this.ServoInfo.SerialNo = servoSerial.SerialType;
+                this.ServoInfo.ZJNum = specialNum;
             }
             else
             {
@@ -702,14 +701,14 @@ namespace ServoNetworkDebug
                 }
                 // Only 49, 50 and 51 are accepted. Any other reply, or an exception, is treated as
                 // 49. A non-Success return code is still passed up without that fallback.
-                if (result1[0] != 49 && result1[0] != 50 && result1[0] != 51)
+                if (result1[0] != (int)DeviceInfo.SerialType.Normal && result1[0] != (int)DeviceInfo.SerialType.LowPressure && result1[0] != (int)DeviceInfo.SerialType.OneForNAxis)
                 {
-                    result1[0] = 49;
+                    result1[0] = (short)DeviceInfo.SerialType.Normal;
                 }
             }
             catch (Exception)
             {
-                result1[0] = 49;
+                result1[0] = (short)DeviceInfo.SerialType.Normal;
             }
             finally
             {
@@ -957,11 +956,9 @@ namespace ServoNetworkDebug
         //Attention !!! 单参数写
         internal Communication.ErrorCode Write(byte axisNumber, ServoParaVal data)
         {
-            var value = new short[1];
-            value[0] = (short)data.Value;
             var item = this.ParameterInfo.FindParam(data.SerialNumber);
             //写之前要检测参数的状态
-            if (item.SerialNumber != "F1-05" && !item.IsWR && item.ChangeState != 2 && item.ChangeState != 1 && this.ServoState[axisNumber] == ServoStatus.Run)
+            if (item.SerialNumber != "F1-05" && !item.IsWR && item.ChangeState != (int)AllParameter.ChangeState.RST && item.ChangeState != (int)AllParameter.ChangeState.None && this.ServoState[axisNumber] == ServoStatus.Run)
             {
                 return Communication.ErrorCode.UnableWrite;
             }
@@ -977,8 +974,7 @@ namespace ServoNetworkDebug
             // word and leaves the earlier words written.
             var writeValue = Utility.ReadwriteOperation.WriteBit(item, data.Value, read);
             //写值
-            var ec = this.Write(axisNumber, item.ModbusAddress, writeValue);
-            return ec;
+            return this.Write(axisNumber, item.ModbusAddress, writeValue);
         }
 
         #endregion
@@ -1093,7 +1089,9 @@ namespace ServoNetworkDebug
                 var info = this.ParameterInfo.FindParam(m.SerialNumber);
                 // New-style status allows changes while running for states 0 and 3. Old-style
                 // status blocks only state 1.
-                var changeStatus = this.ServoInfo.IsShowNewParamStatus ? info.ChangeState == 0 || info.ChangeState == 3 : info.ChangeState != 1;
+                var changeStatus = this.ServoInfo.IsShowNewParamStatus
+                    ? info.ChangeState == (int)AllParameter.ChangeState.RP || info.ChangeState == (int)AllParameter.ChangeState.RPRST
+                    : info.ChangeState != (int)AllParameter.ChangeState.None;
                 // An item is read-only when it is forbidden, or when its axis is running and its
                 // state does not allow changes. The flag must equal isReadOnly for the item to be
                 // included.
@@ -1126,14 +1124,12 @@ namespace ServoNetworkDebug
 
         internal List<ParaCompareStruct> GetDriveValueDifference(Servo network)
         {
-            var diffStruct = Comparison(this.ServoParamValue, network.ServoParamValue);
-            return diffStruct;
+            return Comparison(this.ServoParamValue, network.ServoParamValue);
         }
 
         internal List<ParaCompareStruct> GetDefaultDifference()
         {
-            var diffStruct = Comparison(this.ServoParamValue, this.DefaultParamValue);
-            return diffStruct;
+            return Comparison(this.ServoParamValue, this.DefaultParamValue);
         }
 
         /// <summary> 比较当前参数与指定数据的差异 </summary> <param name="rawdata">比较基准数据</param> <param name="comdata">当前数据</param>
@@ -1172,18 +1168,18 @@ namespace ServoNetworkDebug
             var naturalfre = 0;
             if (serialCode == (int)DeviceInfo.ServoModel.DS3 || serialCode == (int)DeviceInfo.ServoModel.DS3E)
             {
-                if (serialType == 0x31)//D3
+                if (serialType == (int)DeviceInfo.SerialType.DS3)//D3
                 {
                     naturalfre = 8000;
                 }
             }
-            if (serialCode == (int)DeviceInfo.ServoModel.DS3E_L && serialType == 0x31)
+            if (serialCode == (int)DeviceInfo.ServoModel.DS3E_L && serialType == (int)DeviceInfo.SerialType.DS3)
             {
                 naturalfre = 24000;
             }
             // Later checks override earlier ones. DS5E and above, or any serial type above 0x31,
             // always gives 36000.
-            if (serialCode >= (int)DeviceInfo.ServoModel.DS5E || serialType > 0x31) //DS
+            if (serialCode >= (int)DeviceInfo.ServoModel.DS5E || serialType > (int)DeviceInfo.SerialType.Normal) //DS
             {
                 naturalfre = 36000;
             }
@@ -1504,7 +1500,7 @@ namespace ServoNetworkDebug
                 string errMag1;
                 this.WriteErrorHandling(selected, unSelected, out errMag1);
                 // The error title follows Lang.Nation directly rather than Lang.Tr.
-                var title = Lang.Nation == "zh-CHS" ? "错误处理失败" : "Error handling failed";
+                var title = Lang.Nation == Lang.N_ZH ? "错误处理失败" : "Error handling failed";
                 if (!String.IsNullOrEmpty(errMag1))
                 {
                     errMag1 = String.Format("{0}\r\n{1}", title, errMag1);
@@ -1587,7 +1583,6 @@ namespace ServoNetworkDebug
             // the value the tool intended. Parameters the user left unselected are excluded.
             if (this.IsOpenFile)
             {
-                secondWriteParam = new List<ServoParaVal>();
                 secondWriteCheckParam[key].ForEach(item =>
                 {
                     int oldValue;
@@ -1675,7 +1670,7 @@ namespace ServoNetworkDebug
             }
             catch
             {
-                tmpmsg += Lang.Nation == "zh-CHS" ? "读取参数失败" : "Failed to read parameters";
+                tmpmsg += Lang.Nation == Lang.N_ZH ? "读取参数失败" : "Failed to read parameters";
                 return false;
             }
             finally
@@ -1730,11 +1725,11 @@ namespace ServoNetworkDebug
             var rt = Communication.ErrorCode.Success;
             if (radioCrawl)
             {
-                rt = this.Write(axisNumber, 0x2100, Array.ConvertAll(num, tmp => tmp)); //TestJOG
+                rt = this.Write(axisNumber, 0x2100, num); //TestJOG
             }
             if (radioRun)
             {
-                rt = this.Write(axisNumber, 0x2101, Array.ConvertAll(num, tmp => tmp)); //TestStop
+                rt = this.Write(axisNumber, 0x2101, num); //TestStop
             }
             return rt;
         }
@@ -2270,8 +2265,7 @@ namespace ServoNetworkDebug
             }
 
             var ret = Utility.ReadwriteOperation.BitRead(result1[10], 1, 3);
-            // Enum.Parse throws when the 3-bit code has no ServoStatus member.
-            status = (ServoStatus)Enum.Parse(typeof(ServoStatus), ret.ToString(CultureInfo.InvariantCulture));
+            status = (ServoStatus)ret;
             return ec;
         }
 
@@ -2286,7 +2280,7 @@ namespace ServoNetworkDebug
                 return ec;
             }
             var ret = Utility.ReadwriteOperation.BitRead(getValue[0], 1, 3);
-            status = (ServoStatus)Enum.Parse(typeof(ServoStatus), ret.ToString(CultureInfo.InvariantCulture));
+            status = (ServoStatus)ret;
             return ec;
         }
 
@@ -2301,7 +2295,7 @@ namespace ServoNetworkDebug
             }
             // The operating mode is bits 0–2 of 0x1f0e.
             var ret = Utility.ReadwriteOperation.BitRead(getValue[0], 0, 3);
-            mode = (OperatingMode)Enum.Parse(typeof(OperatingMode), ret.ToString(CultureInfo.InvariantCulture));
+            mode = (OperatingMode)ret;
             return Communication.ErrorCode.Success;
         }
 

@@ -23,7 +23,7 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
             servo.Read(slaveAdd, 0x1F13, out val);
             // Kept signed, so counter values above 32767 come back negative. GetOffset handles the
             // wrap.
-            return int.Parse(val.ToString());
+            return val;
         }
 
         public static int GetByteNum(Servo servo, byte slaveAdd)
@@ -31,18 +31,16 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
             short val;
             servo.Read(slaveAdd, 0x1F16, out val);
             // Cast through ushort so byte counts up to 65535 stay positive.
-            int res = (ushort)val;
-            return res;
+            return (ushort)val;
         }
 
         public static SampleStat GetStat(Servo servo, byte slaveAdd)
         {
             short val;
             servo.Read(slaveAdd, 0x1F15, out val);
-            int n = val;
             // No range check is made, so an undefined code passes through as an unnamed enum
             // value.
-            return (SampleStat)n;
+            return (SampleStat)val;
         }
 
         public static SampleDataType GetDataTypeByChannelType(short type)
