@@ -62,26 +62,26 @@ namespace ServoNetworkDebug
         internal List<NetworkInterface> GetAllNetCard()
         {
             NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
-            List<NetworkInterface> netCardNames = new List<NetworkInterface>();
+            List<NetworkInterface> netCards = new List<NetworkInterface>();
             foreach (NetworkInterface ni in nics)
             {
                 if (ni.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
                 {
-                    netCardNames.Add(ni);
+                    netCards.Add(ni);
                 }
             }
-            return netCardNames;
+            return netCards;
         }
 
         private string GetSelectedNetCard(out string errMsg, out int netcardscount)
         {
             errMsg = "";
-            List<NetworkInterface> netCardNames = GetAllNetCard();
-            netcardscount = netCardNames.Count;
+            List<NetworkInterface> netCards = GetAllNetCard();
+            netcardscount = netCards.Count;
             string selectednetcard;
             if (netcardscount > 1)
             {
-                NetCardSelectionForm f = new NetCardSelectionForm(netCardNames);
+                NetCardSelectionForm f = new NetCardSelectionForm(netCards);
                 if (f.ShowDialog() != DialogResult.OK)
                     return null;
                 selectednetcard = f.SelectedNetCard;
@@ -90,7 +90,7 @@ namespace ServoNetworkDebug
             {
                 // With a single card the capture device name is built directly from the adapter
                 // Id; with several, the user chooses one and cancelling returns null.
-                selectednetcard = "\\Device\\NPF_" + netCardNames[0].Id;
+                selectednetcard = "\\Device\\NPF_" + netCards[0].Id;
             }
             else
             {
@@ -126,13 +126,13 @@ namespace ServoNetworkDebug
             // Rebuild SlaveInfoList so the servo flag reflects whether a Servo actually
             // initialised, not only the vendor ID read during the scan; slaves whose info read
             // failed end up flagged as non-servos.
-            List<UInt16> S = new List<UInt16>();
+            List<UInt16> stations = new List<UInt16>();
             foreach (var item in SlaveInfoList.Keys)
             {
-                S.Add(item);
+                stations.Add(item);
             }
             SlaveInfoList.Clear();
-            S.ForEach(key => { SlaveInfoList.Add(key, new SlaveInfoStruct()
+            stations.ForEach(key => { SlaveInfoList.Add(key, new SlaveInfoStruct()
             {
                 SlaveStationNo = key,
                 IsPeltaRoServo = ServoList.ContainsKey(key)
@@ -140,14 +140,14 @@ namespace ServoNetworkDebug
             return string.IsNullOrEmpty(errMsg);
         }
 
-        private bool InitSlaveInfo(int tmplist, string selectednetcard, out string errMsg, Action<string> action = null, Action<int> setValue = null)
+        private bool InitSlaveInfo(int netCardCount, string selectednetcard, out string errMsg, Action<string> action = null, Action<int> setValue = null)
         {
             errMsg = "";
             SlaveInfoList = new Dictionary<UInt16, SlaveInfoStruct>();
             // Scanning gets 30 progress units split across the card count, and servo
             // initialisation gets 70 split across slaves; integer division can round down to zero
             // when the count is large.
-            int baseValue = 30 / tmplist;
+            int baseValue = 30 / netCardCount;
             if (selectednetcard != null)
             {
                 if (action != null)
@@ -361,12 +361,12 @@ namespace ServoNetworkDebug
         internal bool UpdateEeprom(out string errMsg, Utility.Action<string, int, int> action = null, Action<int> setValue = null)
         {
             errMsg = "";
-            ushort byteaddress = 0; //EEPROM通讯地址
+            ushort wordAddress = 0; //EEPROM通讯地址
             //开始EEPROM更新
             if (action != null)
                 action(UpdateEepromInfo.SlaveName, 0, UpdateEepromInfo.data.Length - 1);
             // The loop variable is advanced twice per pass, so each write takes two bytes and
-            // byteaddress counts 16-bit words: 5 bytes give words at addresses 0, 1, 2, with the
+            // wordAddress counts 16-bit words: 5 bytes give words at addresses 0, 1, 2, with the
             // last word padded by a zero high byte.
             for (ushort loop = 0; loop <= UpdateEepromInfo.data.Length - 1; loop++)
             {
@@ -383,14 +383,14 @@ namespace ServoNetworkDebug
                 // BitConverter uses machine byte order, which is little-endian on Windows, so the
                 // first byte of each pair becomes the low byte of the word.
                 UInt16 w = BitConverter.ToUInt16(eepromwdbuff.ToArray(), 0);
-                int wkc = DllFunc.ec_writeeeprom(UpdateEepromInfo.Slave, byteaddress, w, Timeout);
+                int wkc = DllFunc.ec_writeeeprom(UpdateEepromInfo.Slave, wordAddress, w, Timeout);
                 // A failed write only records the message and the loop keeps writing the remaining
                 // words; the result is reported once at the end.
                 if (wkc <= 0)
                 {
                     errMsg = Lang.Tr("烧写EEPROM失败");
                 }
-                byteaddress++;
+                wordAddress++;
                 if (setValue != null)
                     setValue(2);
             }
@@ -574,16 +574,15 @@ namespace ServoNetworkDebug
 
         private List<ParaCompareStruct> GetNetworkDifference(NetworkManager network)
         {
-            List<ParaCompareStruct> diffenceResults = new List<ParaCompareStruct>();
+            List<ParaCompareStruct> differenceResults = new List<ParaCompareStruct>();
             foreach (var key in ServoList.Keys)
             {
                 if (network.ServoList.ContainsKey(key))
                 {
-                    var tmp = ServoList[key].GetDriveValueDifference(network.ServoList[key]);
-                    diffenceResults.AddRange(tmp);
+                    differenceResults.AddRange(ServoList[key].GetDriveValueDifference(network.ServoList[key]));
                 }
             }
-            return diffenceResults;
+            return differenceResults;
         }
     }
 

@@ -126,7 +126,7 @@ namespace ServoNetworkDebug
                 e.Graphics.FillRectangle(br2, rects[1]);
                 e.Graphics.FillRectangle(br1, rects[0]);
             }
-            var tabherders = new List<string>
+            var tabHeaders = new List<string>
             {
                 con1.TabPages[0].Text,
                 con1.TabPages[1].Text
@@ -140,7 +140,7 @@ namespace ServoNetworkDebug
             Font f = new Font("宋体", 9);
             for (int i = 0; i < 2; i++)
             {
-                e.Graphics.DrawString(tabherders[i], f, sBrush, rects[i], sbr);
+                e.Graphics.DrawString(tabHeaders[i], f, sBrush, rects[i], sbr);
             }
             Pen pn = new Pen(Color.Gray)
             {

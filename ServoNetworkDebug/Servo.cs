@@ -261,11 +261,11 @@ namespace ServoNetworkDebug
             return String.Join("-", tmp);
         }
 
-        internal Communication.ErrorCode GetPulsePerRevolutionNum(byte slaveAdd, out double pulseNum)
+        internal Communication.ErrorCode GetPulsePerRevolutionNum(byte axisNo, out double pulseNum)
         {
             var pulses = new short[4];
             pulseNum = 0;
-            var rt = this.Read(slaveAdd, 0x0b, 0x0004, out pulses);
+            var rt = this.Read(axisNo, 0x0b, 0x0004, out pulses);
             if (rt != Communication.ErrorCode.Success)
             {
                 return rt;
@@ -279,7 +279,7 @@ namespace ServoNetworkDebug
             string errMsg;
             if (encoderParams.TrueForAll(item => this.ParameterInfo.IsExist(item.SerialNumber)))
             {
-                encoderParams = this.Read(slaveAdd, encoderParams, out errMsg);
+                encoderParams = this.Read(axisNo, encoderParams, out errMsg);
             }
             else
             {
@@ -287,7 +287,7 @@ namespace ServoNetworkDebug
             }
             // Feedprecision is stored as a string, so this parse throws on an axis missing from
             // MotorBasicInfos or on a non-numeric text.
-            var feedprecision = Double.Parse(this.ServoInfo.MotorBasicInfos[slaveAdd].Feedprecision);
+            var feedprecision = Double.Parse(this.ServoInfo.MotorBasicInfos[axisNo].Feedprecision);
 
             // The pulse count comes as two decimal words: low units plus high ten-thousands. For
             // example, 5000 and 2 give 25000. Zero in both falls through to the gear-ratio forms
@@ -726,10 +726,10 @@ namespace ServoNetworkDebug
         {
             this.ModifiedParameter.Clear();
             this.InitDefault();
-            this.AxisList.ForEach(slaveAdd =>
+            this.AxisList.ForEach(axisNo =>
             {
                 //主观参数初始化
-                this.MotorParas_P1_P3(slaveAdd, this.ParameterInfo, this.DefaultParamValue);
+                this.MotorParas_P1_P3(axisNo, this.ParameterInfo, this.DefaultParamValue);
             });
         }
 
@@ -745,7 +745,7 @@ namespace ServoNetworkDebug
             // The result list mirrors the request, one zeroed entry per requested name, and
             // DataProcessing fills it from the raw words.
             var servoParamVal = valueList.ConvertAll(v => new ServoParaVal(v.SerialNumber, 0, axisNumber));
-            var readValues = new List<int>();
+            var readAddresses = new List<int>();
             var readItems = new List<RealParaItem>();
             for (var i = 0; i < valueList.Count; i++)
             {
@@ -755,22 +755,22 @@ namespace ServoNetworkDebug
                 }
                 var readItem = this.ParameterInfo.FindParam(valueList[i].SerialNumber);
                 readItems.Add(readItem);
-                readValues.Add(readItem.ModbusAddress);
+                readAddresses.Add(readItem.ModbusAddress);
                 // 32-bit parameters occupy two consecutive addresses and 64-bit parameters occupy
                 // four. All of them go into the address list so Grouping can merge contiguous runs.
                 if (readItem.BitLength == 32 || readItem.BitLength == 64)
                 {
-                    readValues.Add((UInt16)(readItem.ModbusAddress + 1));
+                    readAddresses.Add((UInt16)(readItem.ModbusAddress + 1));
                 }
                 if (readItem.BitLength == 64)
                 {
-                    readValues.Add((UInt16)(readItem.ModbusAddress + 2));
-                    readValues.Add((UInt16)(readItem.ModbusAddress + 3));
+                    readAddresses.Add((UInt16)(readItem.ModbusAddress + 2));
+                    readAddresses.Add((UInt16)(readItem.ModbusAddress + 3));
                 }
             }
-            // Grouping returns run lengths. The read offset advances through readValues by each
-            // run, so the runs must cover readValues in order.
-            var list = Utility.ReadwriteOperation.Grouping(readValues);
+            // Grouping returns run lengths. The read offset advances through readAddresses by each
+            // run, so the runs must cover readAddresses in order.
+            var list = Utility.ReadwriteOperation.Grouping(readAddresses);
             var destList = new List<short>();
             var temp = 0;
 
@@ -782,12 +782,12 @@ namespace ServoNetworkDebug
                 // different threads cannot interleave.
                 lock (this._locker)
                 {
-                    error = Communication.EthernetComm.Read(this.SlaveStationNo, axisNumber, (UInt16)readValues[temp], num, out getValue);
+                    error = Communication.EthernetComm.Read(this.SlaveStationNo, axisNumber, (UInt16)readAddresses[temp], num, out getValue);
                 }
 
                 if (error != Communication.ErrorCode.Success)
                 {
-                    errMsg = errMsg + string.Format("{0}：{1}\r\n", RealParaItem.ModbusAddressToSerialNum((UInt16)readValues[temp]), Communication.MultiLanguage.Tr(error));
+                    errMsg = errMsg + string.Format("{0}：{1}\r\n", RealParaItem.ModbusAddressToSerialNum((UInt16)readAddresses[temp]), Communication.MultiLanguage.Tr(error));
                     // A zero code or NotResponding flags a communication fault. Those codes and
                     // Cancel abandon the whole read with null. Other errors are logged, and the
                     // words received are still appended.
@@ -815,7 +815,7 @@ namespace ServoNetworkDebug
         }
 
         //读取单个的从站数据
-        internal Communication.ErrorCode Read(byte slaveAdd, ServoParaVal para, out ServoParaVal reparam)
+        internal Communication.ErrorCode Read(byte axisNo, ServoParaVal para, out ServoParaVal reparam)
         {
             var result1 = new short[1];
             // reparam is the caller's object, so its Value and AxisNum are updated in place.
@@ -831,7 +831,7 @@ namespace ServoNetworkDebug
             Communication.ErrorCode error;
             lock (this._locker)
             {
-                error = Communication.EthernetComm.Read(this.SlaveStationNo, slaveAdd, item.ModbusAddress, result1.Length, out result1);
+                error = Communication.EthernetComm.Read(this.SlaveStationNo, axisNo, item.ModbusAddress, result1.Length, out result1);
             }
 
             if (error != Communication.ErrorCode.Success)
@@ -849,7 +849,7 @@ namespace ServoNetworkDebug
                 value = Utility.ReadwriteOperation.ReadBits(item, result1[0]);
             }
             reparam.Value = value;
-            reparam.AxisNum = slaveAdd;
+            reparam.AxisNum = axisNo;
             return error;
         }
 
@@ -936,10 +936,10 @@ namespace ServoNetworkDebug
             return rt;
         }
 
-        internal Communication.ErrorCode Restore(byte slaveAdd)
+        internal Communication.ErrorCode Restore(byte axisNo)
         {
             // Writing 1 to 0x2001 is the restore command.
-            return this.Write(slaveAdd, 0x2001, 1);
+            return this.Write(axisNo, 0x2001, 1);
         }
 
         //Attention !!! 单地址写
@@ -1004,9 +1004,9 @@ namespace ServoNetworkDebug
 
         internal List<RealParaItem> GetOneGroupParamInfos()
         {
-            Utility.Func<string, bool> isExit = str => this.ParameterInfo.IsExist(str);
+            Utility.Func<string, bool> isExist = str => this.ParameterInfo.IsExist(str);
             Utility.Func<string, RealParaItem> findParam = str => this.ParameterInfo.FindParam(str);
-            return this.ParameterGroupInfo[0].FindParams(findParam, isExit);
+            return this.ParameterGroupInfo[0].FindParams(findParam, isExist);
         }
 
         //获取当前轴某参数当前值
@@ -1251,7 +1251,7 @@ namespace ServoNetworkDebug
             }
         }
 
-        public bool UpdateP5PortParams(List<RealParaItem> p5, byte slaveAdd, List<ServoParaVal> list, bool isExistP001, out string errMsg)
+        public bool UpdateP5PortParams(List<RealParaItem> p5, byte axisNo, List<ServoParaVal> list, bool isExistP001, out string errMsg)
         {
             var items = new List<ServoParaVal>();
             p5.ForEach(o =>
@@ -1260,20 +1260,20 @@ namespace ServoNetworkDebug
                 // with a nonzero current or pending value are re-read.
                 if (isExistP001)
                 {
-                    items.Add(new ServoParaVal(o.SerialNumber, 0, slaveAdd));
+                    items.Add(new ServoParaVal(o.SerialNumber, 0, axisNo));
                 }
                 else
                 {
-                    var index = this.ServoParamValue.FindIndex(p => p.SerialNumber == o.SerialNumber && p.Value != 0 && p.AxisNum == slaveAdd);
-                    var index1 = this.ModifiedParameter.FindIndex(p => p.SerialNumber == o.SerialNumber && p.Value != 0 && p.AxisNum == slaveAdd);
+                    var index = this.ServoParamValue.FindIndex(p => p.SerialNumber == o.SerialNumber && p.Value != 0 && p.AxisNum == axisNo);
+                    var index1 = this.ModifiedParameter.FindIndex(p => p.SerialNumber == o.SerialNumber && p.Value != 0 && p.AxisNum == axisNo);
                     if ((index != -1 || index1 != -1) && !items.Exists(item => item.SerialNumber == o.SerialNumber))
                     {
-                        items.Add(new ServoParaVal(o.SerialNumber, 0, slaveAdd));
+                        items.Add(new ServoParaVal(o.SerialNumber, 0, axisNo));
                     }
                 }
             });
             // Read returns null on a link failure or cancel, and errMsg tells which.
-            items = this.Read(slaveAdd, items, out errMsg);
+            items = this.Read(axisNo, items, out errMsg);
             if (items == null)
             {
                 return false;
@@ -1286,7 +1286,7 @@ namespace ServoNetworkDebug
                 {
                     return;
                 }
-                this.UpdatePara(slaveAdd, item);
+                this.UpdatePara(axisNo, item);
             });
             return String.IsNullOrEmpty(errMsg);
         }
@@ -1369,24 +1369,24 @@ namespace ServoNetworkDebug
         private void UpdateTerminalParameter(Dictionary<int, List<ServoParaVal>> selected, Dictionary<int, List<ServoParaVal>> unSelected)
         {
             var p5 = this.ParameterInfo.GetTerminalSetParamList();
-            this.AxisList.ForEach(slaveAdd =>
+            this.AxisList.ForEach(axisNo =>
             {
                 // Terminal ports are refreshed only when a P5 parameter or P0-01 was written on
                 // that axis.
-                var terminalFlag = selected.ContainsKey(slaveAdd)
-                     && selected[slaveAdd].Exists(u => u.SerialNumber.Contains("P5") || u.SerialNumber.Contains("P0-01"));
+                var terminalFlag = selected.ContainsKey(axisNo)
+                     && selected[axisNo].Exists(u => u.SerialNumber.Contains("P5") || u.SerialNumber.Contains("P0-01"));
                 if (!terminalFlag)
                 {
                     return;
                 }
                 var list = new List<ServoParaVal>();
-                if (unSelected.ContainsKey(slaveAdd))
+                if (unSelected.ContainsKey(axisNo))
                 {
-                    list = unSelected[slaveAdd].FindAll(u => u.SerialNumber.Contains("P5"));
+                    list = unSelected[axisNo].FindAll(u => u.SerialNumber.Contains("P5"));
                 }
-                var isExistP001 = selected[slaveAdd].Exists(s => s.SerialNumber.Contains("P0-01"));
+                var isExistP001 = selected[axisNo].Exists(s => s.SerialNumber.Contains("P0-01"));
                 string errMsg;
-                this.UpdateP5PortParams(p5, slaveAdd, list, isExistP001, out errMsg);
+                this.UpdateP5PortParams(p5, axisNo, list, isExistP001, out errMsg);
             });
         }
 
@@ -1406,9 +1406,9 @@ namespace ServoNetworkDebug
             // P7-11 is shared, so an edit on one axis is copied to every axis.
             if (para.SerialNumber.Contains("P7-11"))
             {
-                this.AxisList.ForEach(slaveAdd =>
+                this.AxisList.ForEach(axisNo =>
                 {
-                    var param = new ServoParaVal { SerialNumber = para.SerialNumber, Value = para.Value, AxisNum = slaveAdd };
+                    var param = new ServoParaVal { SerialNumber = para.SerialNumber, Value = para.Value, AxisNum = axisNo };
                     this.UpdateModifyParams(param);
                 });
             }
@@ -1419,12 +1419,12 @@ namespace ServoNetworkDebug
                 {
                     strs.Add(String.Format("P8-{0:D2}", i));
                 }
-                this.AxisList.ForEach(slaveAdd =>
+                this.AxisList.ForEach(axisNo =>
                 {
-                    var tempPara = new ServoParaVal(para.SerialNumber, para.Value, slaveAdd);
+                    var tempPara = new ServoParaVal(para.SerialNumber, para.Value, axisNo);
                     // For P8 edits, the other axes get P8-00～P8-15 cleared to 0 and P8-16 set to
                     // 1. The current axis keeps the entered value.
-                    if (slaveAdd != currentIndex)
+                    if (axisNo != currentIndex)
                     {
                         if (para.SerialNumber == "P8-16")
                         {
@@ -1497,15 +1497,15 @@ namespace ServoNetworkDebug
             else
             {
                 //错误处理
-                string errMag1;
-                this.WriteErrorHandling(selected, unSelected, out errMag1);
+                string handlingErrMsg;
+                this.WriteErrorHandling(selected, unSelected, out handlingErrMsg);
                 // The error title follows Lang.Nation directly rather than Lang.Tr.
                 var title = Lang.Nation == Lang.N_ZH ? "错误处理失败" : "Error handling failed";
-                if (!String.IsNullOrEmpty(errMag1))
+                if (!String.IsNullOrEmpty(handlingErrMsg))
                 {
-                    errMag1 = String.Format("{0}\r\n{1}", title, errMag1);
+                    handlingErrMsg = String.Format("{0}\r\n{1}", title, handlingErrMsg);
                 }
-                errStr = String.Format("{0}\r\n{1}", errMsg, errMag1);
+                errStr = String.Format("{0}\r\n{1}", errMsg, handlingErrMsg);
             }
             return String.IsNullOrEmpty(errStr);
         }
@@ -1531,20 +1531,20 @@ namespace ServoNetworkDebug
             return String.IsNullOrEmpty(errMsg);
         }
 
-        private void WriteErrorHandling(Dictionary<int, List<ServoParaVal>> selected, Dictionary<int, List<ServoParaVal>> unSelected, out string errMag)
+        private void WriteErrorHandling(Dictionary<int, List<ServoParaVal>> selected, Dictionary<int, List<ServoParaVal>> unSelected, out string errMsg)
         {
             //错误处理，把没有写进去的读出来，更新在初始化基本值
-            errMag = "";
+            errMsg = "";
             var tmpParams = new Dictionary<int, List<ServoParaVal>>();
-            string errMsg;
+            string readErrMsg;
             foreach (var slave in selected.Keys)
             {
                 // Each selected parameter is read back so the cache matches what the drive
                 // accepted. If any read fails, nothing is updated.
-                tmpParams.Add(slave, this.Read((byte)slave, selected[slave], out errMsg));
-                errMag = errMag + errMsg;
+                tmpParams.Add(slave, this.Read((byte)slave, selected[slave], out readErrMsg));
+                errMsg = errMsg + readErrMsg;
             }
-            if (!string.IsNullOrEmpty(errMag))
+            if (!string.IsNullOrEmpty(errMsg))
             {
                 return;
             }
@@ -1682,7 +1682,7 @@ namespace ServoNetworkDebug
 
         #region 试运行相关
         //使能前清除试运行状态标志位
-        internal Communication.ErrorCode ExitTestRunStatus(byte axisNumber, bool radioCrawl, bool radioRun)
+        internal Communication.ErrorCode ExitTestRunStatus(byte axisNumber, bool radioJog, bool radioRun)
         {
             try
             {
@@ -1695,7 +1695,7 @@ namespace ServoNetworkDebug
                 }
                 this.TrialRunEnableState[axisNumber] = false;
                 Thread.Sleep(250);
-                if (radioCrawl)
+                if (radioJog)
                 {
                     ec = this.Write(axisNumber, 0x2100, 0); //TestOFF
                     if (ec != Communication.ErrorCode.Success)
@@ -1720,10 +1720,10 @@ namespace ServoNetworkDebug
         }
 
         /// <summary> 停止运行时清除标志位 </summary>
-        internal Communication.ErrorCode StopTestRunStatus(byte axisNumber, bool radioCrawl, bool radioRun, short[] num)
+        internal Communication.ErrorCode StopTestRunStatus(byte axisNumber, bool radioJog, bool radioRun, short[] num)
         {
             var rt = Communication.ErrorCode.Success;
-            if (radioCrawl)
+            if (radioJog)
             {
                 rt = this.Write(axisNumber, 0x2100, num); //TestJOG
             }
@@ -1735,7 +1735,7 @@ namespace ServoNetworkDebug
         }
 
         //改变试运行状态
-        internal Communication.ErrorCode ChangeTestRunStatus(byte axisNumber, bool radioCrawl, bool radioRun)
+        internal Communication.ErrorCode ChangeTestRunStatus(byte axisNumber, bool radioJog, bool radioRun)
         {
             var ec = Communication.ErrorCode.Success;
             // The mode is switched only while a trial run is enabled. The sequence is servo off, a
@@ -1752,7 +1752,7 @@ namespace ServoNetworkDebug
                     return ec;
                 }
                 Thread.Sleep(150);
-                if (radioCrawl)
+                if (radioJog)
                 {
                     ec = this.Write(axisNumber, 0x2100, 1);
                 }
@@ -1776,10 +1776,10 @@ namespace ServoNetworkDebug
             }
         }
 
-        internal Communication.ErrorCode EnableTestRunStatus(byte axisNumber, bool radioCrawl, bool radioRun)
+        internal Communication.ErrorCode EnableTestRunStatus(byte axisNumber, bool radioJog, bool radioRun)
         {
             var ec = Communication.ErrorCode.Success;
-            if (radioCrawl)
+            if (radioJog)
             {
                 ec = this.Write(axisNumber, 0x2100, 1);
             }
@@ -1796,7 +1796,7 @@ namespace ServoNetworkDebug
             return this.Write(axisNumber, 0x2105, 1);
         }
 
-        internal Communication.ErrorCode TestRunStop(byte slaveAdd)
+        internal Communication.ErrorCode TestRunStop(byte axisNo)
         {
             if (!this.IsSerialPortOpen)
             {
@@ -1804,26 +1804,26 @@ namespace ServoNetworkDebug
             }
             // The stop order is servo off, then the JOG flag, then the run flag. Each step aborts
             // on error.
-            var ec = this.Write(slaveAdd, 0x2105, 0);
+            var ec = this.Write(axisNo, 0x2105, 0);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
             }
-            this.TrialRunEnableState[slaveAdd] = false;
-            ec = this.Write(slaveAdd, 0x2100, 0);
+            this.TrialRunEnableState[axisNo] = false;
+            ec = this.Write(axisNo, 0x2100, 0);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
             }
-            return this.Write(slaveAdd, 0x2101, 0);
+            return this.Write(axisNo, 0x2101, 0);
         }
 
-        internal Communication.ErrorCode MotorStop(byte slaveAdd, bool is355C)
+        internal Communication.ErrorCode MotorStop(byte axisNo, bool is355C)
         {
             // A one-second wait comes before the stop command. Drives flagged is355C keep the
             // servo on afterwards.
             Thread.Sleep(1000);
-            var ec = this.Write(slaveAdd, 0x2107, 0x0A00);
+            var ec = this.Write(axisNo, 0x2107, 0x0A00);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
@@ -1832,7 +1832,7 @@ namespace ServoNetworkDebug
             {
                 return ec;
             }
-            return this.Write(slaveAdd, 0x2105, 0);
+            return this.Write(axisNo, 0x2105, 0);
         }
         #endregion
 
@@ -2078,28 +2078,28 @@ namespace ServoNetworkDebug
         {
             var destList = new List<ServoParaVal>();
             destList.AddRange(this.ServoParamValue.ConvertAll(o => new ServoParaVal { SerialNumber = o.SerialNumber, Value = o.Value, AxisNum = o.AxisNum }));
-            destList.ForEach(num =>
+            destList.ForEach(param =>
             {
-                if (isFilterThermalPowerParas && this._verConvertShieldParas.Exists(s => num.SerialNumber.Substring(0, 5) == s))
+                if (isFilterThermalPowerParas && this._verConvertShieldParas.Exists(s => param.SerialNumber.Substring(0, 5) == s))
                 {
                     return;
                 }
-                if (isFilterDS5CDS5C1Paras && this._ds5Cds5C1FilterParameter.Exists(s => num.SerialNumber.Substring(0, 5) == s))
+                if (isFilterDS5CDS5C1Paras && this._ds5Cds5C1FilterParameter.Exists(s => param.SerialNumber.Substring(0, 5) == s))
                 {
                     return;
                 }
                 // A value taken directly from the source wins over the converted one. Shielded
                 // names keep the drive's own value.
-                var index = dataList.FindIndex(item => num.IsUnEqualValue(item) && num.AxisNum == item.AxisNum);
+                var index = dataList.FindIndex(item => param.IsUnEqualValue(item) && param.AxisNum == item.AxisNum);
                 if (index != -1)
                 {
-                    num.Value = dataList[index].Value;
+                    param.Value = dataList[index].Value;
                     return;
                 }
-                index = difList.FindIndex(item => num.IsUnEqualValue(item) && num.AxisNum == item.AxisNum);
+                index = difList.FindIndex(item => param.IsUnEqualValue(item) && param.AxisNum == item.AxisNum);
                 if (index != -1)
                 {
-                    num.Value = difList[index].Value;
+                    param.Value = difList[index].Value;
                 }
             });
             return destList;
@@ -2227,7 +2227,7 @@ namespace ServoNetworkDebug
 
         #region 伺服状态获取
 
-        internal Communication.ErrorCode AchServoCurrentStatus(byte slaveAdd, out ServoStatus status)
+        internal Communication.ErrorCode AchServoCurrentStatus(byte axisNo, out ServoStatus status)
         {
             status = ServoStatus.Init;
             if (!this.IsSerialPortOpen)
@@ -2237,7 +2237,7 @@ namespace ServoNetworkDebug
             }
 
             short[] result1;
-            var ec = this.ServoStatusWord(slaveAdd, out result1);
+            var ec = this.ServoStatusWord(axisNo, out result1);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
@@ -2270,11 +2270,11 @@ namespace ServoNetworkDebug
         }
 
         //获取当前轴的工作状态
-        internal Communication.ErrorCode GetServoStatus(byte slaveAdd, out ServoStatus status)
+        internal Communication.ErrorCode GetServoStatus(byte axisNo, out ServoStatus status)
         {
             var getValue = new short[2];
             status = ServoStatus.Error;
-            var ec = this.Read(slaveAdd, 0x1f0a, 0x2, out getValue);
+            var ec = this.Read(axisNo, 0x1f0a, 0x2, out getValue);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
@@ -2284,11 +2284,11 @@ namespace ServoNetworkDebug
             return ec;
         }
 
-        private Communication.ErrorCode GetServoOperatingMode(byte slaveAdd, out OperatingMode mode)
+        private Communication.ErrorCode GetServoOperatingMode(byte axisNo, out OperatingMode mode)
         {
             var getValue = new short[2];
             mode = OperatingMode.Normal;
-            var ec = this.Read(slaveAdd, 0x1f0e, 0x2, out getValue);
+            var ec = this.Read(axisNo, 0x1f0e, 0x2, out getValue);
             if (ec != Communication.ErrorCode.Success)
             {
                 return ec;
@@ -2299,24 +2299,24 @@ namespace ServoNetworkDebug
             return Communication.ErrorCode.Success;
         }
 
-        private Communication.ErrorCode ServoStatusWord(byte slaveAdd, out short[] val)
+        private Communication.ErrorCode ServoStatusWord(byte axisNo, out short[] val)
         {
-            return this.Read(slaveAdd, 0x1f00, 0xb, out val);
+            return this.Read(axisNo, 0x1f00, 0xb, out val);
         }
 
-        internal Communication.ErrorCode ServoStatusWord(byte slaveAdd, out short value)
+        internal Communication.ErrorCode ServoStatusWord(byte axisNo, out short value)
         {
-            return this.Read(slaveAdd, 0x1f00, out value);
+            return this.Read(axisNo, 0x1f00, out value);
         }
 
         #endregion
 
         #region 状态判断
 
-        internal bool IsManualAdjust(byte slaveAdd)
+        internal bool IsManualAdjust(byte axisNo)
         {
             OperatingMode mode;
-            var rt = this.GetServoOperatingMode(slaveAdd, out mode);
+            var rt = this.GetServoOperatingMode(axisNo, out mode);
             if (rt != Communication.ErrorCode.Success)
             {
                 Util.ShowInfoMsg(Communication.MultiLanguage.Tr(rt));
@@ -2331,10 +2331,10 @@ namespace ServoNetworkDebug
         }
 
         //是否处于正常状态
-        private bool IsNormal(byte slaveAdd)
+        private bool IsNormal(byte axisNo)
         {
             OperatingMode mode;
-            var rt = this.GetServoOperatingMode(slaveAdd, out mode);
+            var rt = this.GetServoOperatingMode(axisNo, out mode);
             if (rt != Communication.ErrorCode.Success)
             {
                 Util.ShowInfoMsg(Communication.MultiLanguage.Tr(rt));
@@ -2349,10 +2349,10 @@ namespace ServoNetworkDebug
         }
 
         //判断伺服状态是否为BB
-        internal bool IsBbStatus(byte slaveAdd)
+        internal bool IsBbStatus(byte axisNo)
         {
             ServoStatus status;
-            var rt = this.GetServoStatus(slaveAdd, out status);
+            var rt = this.GetServoStatus(axisNo, out status);
             if (rt != Communication.ErrorCode.Success)
             {
                 Util.ShowInfoMsg(Communication.MultiLanguage.Tr(rt));
@@ -2367,10 +2367,10 @@ namespace ServoNetworkDebug
         }
 
         //判断伺服状态是否为使能
-        internal bool IsRun(byte slaveAdd)
+        internal bool IsRun(byte axisNo)
         {
             ServoStatus status;
-            var rt = this.GetServoStatus(slaveAdd, out status);
+            var rt = this.GetServoStatus(axisNo, out status);
             if (rt != Communication.ErrorCode.Success)
             {
                 Util.ShowInfoMsg(Communication.MultiLanguage.Tr(rt));
@@ -2385,10 +2385,10 @@ namespace ServoNetworkDebug
         }
 
         //判断伺服状态是否为BB
-        internal bool IsIdle(byte slaveAdd)
+        internal bool IsIdle(byte axisNo)
         {
             ServoStatus status;
-            var rt = this.GetServoStatus(slaveAdd, out status);
+            var rt = this.GetServoStatus(axisNo, out status);
             if (rt != Communication.ErrorCode.Success)
             {
                 Util.ShowInfoMsg(Communication.MultiLanguage.Tr(rt));
@@ -2397,11 +2397,11 @@ namespace ServoNetworkDebug
             return (status == ServoStatus.Idle);
         }
 
-        internal bool IsAllowOperating(byte slaveAdd)
+        internal bool IsAllowOperating(byte axisNo)
         {
             // BB, meaning idle, is checked before the normal operating mode, so only the first
             // failing reason is shown to the user.
-            return this.IsBbStatus(slaveAdd) && this.IsNormal(slaveAdd);
+            return this.IsBbStatus(axisNo) && this.IsNormal(axisNo);
         }
         #endregion
 
@@ -2409,16 +2409,16 @@ namespace ServoNetworkDebug
         internal void InitHistoryConfig()
         {
             this._historyConfig = new Dictionary<byte, List<ServoParaVal>>();
-            this.AxisList.ForEach(slaveAdd =>
+            this.AxisList.ForEach(axisNo =>
             {
                 var tmpParam = new List<ServoParaVal>();
                 // P8-00～P8-19 are backed up per axis. A name that is not cached is stored as a
                 // default ServoParaVal.
                 for (var i = 0; i < 20; i++)
                 {
-                    tmpParam.Add(this.GetParameterVal(String.Format("P8-{0:D2}", i), slaveAdd));
+                    tmpParam.Add(this.GetParameterVal(String.Format("P8-{0:D2}", i), axisNo));
                 }
-                this._historyConfig.Add(slaveAdd, tmpParam);
+                this._historyConfig.Add(axisNo, tmpParam);
             });
         }
 
@@ -2431,13 +2431,13 @@ namespace ServoNetworkDebug
                 {
                     return;
                 }
-                this.AxisList.ForEach(slaveAdd =>
+                this.AxisList.ForEach(axisNo =>
                 {
-                    if (this._historyConfig.ContainsKey(slaveAdd))
+                    if (this._historyConfig.ContainsKey(axisNo))
                     {
                         // Restoring ignores individual write errors and stops at the first failure
                         // on each axis.
-                        this.Write(slaveAdd, this._historyConfig[slaveAdd]);
+                        this.Write(axisNo, this._historyConfig[axisNo]);
                     }
                 });
             }

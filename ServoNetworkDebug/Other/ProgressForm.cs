@@ -37,7 +37,7 @@ namespace ServoNetworkDebug.Other
 
         }
 
-        private void SetProgressTest(string info)
+        private void SetProgressText(string info)
         {
             this.SyncInvoke(() =>
             {
@@ -100,7 +100,7 @@ namespace ServoNetworkDebug.Other
             progressBar1.Minimum = 0;
             progressBar1.Value = 0;
             string info;
-            if (_network.Scan(out info, SetProgressTest, SetProgressValue))
+            if (_network.Scan(out info, SetProgressText, SetProgressValue))
             {
                 DialogResult = DialogResult.OK;
             }
@@ -130,7 +130,7 @@ namespace ServoNetworkDebug.Other
             progressBar1.Minimum = 0;
             progressBar1.Value = 0;
             string info;
-            if (_network.FileDownload(out info, SetProgressTest, SetProgressValue))
+            if (_network.FileDownload(out info, SetProgressText, SetProgressValue))
             {
                 Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("参数写入成功！"));
             }

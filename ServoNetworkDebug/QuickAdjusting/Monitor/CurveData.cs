@@ -17,27 +17,27 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
         /// <summary>
         /// 时间戳:读取的数据是程序计数的次数，1个数值增加代表1000ns
         /// </summary>
-        internal static int CurrentTime(Servo servo, byte slaveAdd)
+        internal static int CurrentTime(Servo servo, byte axisNo)
         {
             short val;
-            servo.Read(slaveAdd, 0x1F13, out val);
+            servo.Read(axisNo, 0x1F13, out val);
             // Kept signed, so counter values above 32767 come back negative. GetOffset handles the
             // wrap.
             return val;
         }
 
-        public static int GetByteNum(Servo servo, byte slaveAdd)
+        public static int GetByteNum(Servo servo, byte axisNo)
         {
             short val;
-            servo.Read(slaveAdd, 0x1F16, out val);
+            servo.Read(axisNo, 0x1F16, out val);
             // Cast through ushort so byte counts up to 65535 stay positive.
             return (ushort)val;
         }
 
-        public static SampleStat GetStat(Servo servo, byte slaveAdd)
+        public static SampleStat GetStat(Servo servo, byte axisNo)
         {
             short val;
-            servo.Read(slaveAdd, 0x1F15, out val);
+            servo.Read(axisNo, 0x1F15, out val);
             // No range check is made, so an undefined code passes through as an unnamed enum
             // value.
             return (SampleStat)val;
@@ -191,15 +191,15 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
         /// <param name="channelConfig"></param>
         public static void ReadData(Servo servo,List<ChannelConfigAndData> channelConfig)
         {
-            servo.AxisList.ForEach(slaveAdd =>
+            servo.AxisList.ForEach(axisNo =>
             {
-                var index = channelConfig.FindIndex(item => item.Axis == slaveAdd);
+                var index = channelConfig.FindIndex(item => item.Axis == axisNo);
                 if (index == -1)
                 {
                     return;
                 }
                 // Axes with no channel config or no pending bytes keep their previous RawData.
-                var byteNum = GetByteNum(servo, slaveAdd);
+                var byteNum = GetByteNum(servo, axisNo);
                 if (byteNum == 0)
                 {
                     return;
@@ -207,7 +207,7 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
                 var item = channelConfig[index];
                 short[] res;
                 // The read counts 16-bit words, so an odd byte count drops the last byte.
-                servo.Read(slaveAdd, item.Address, (ushort)(byteNum / 2), out res);
+                servo.Read(axisNo, item.Address, (ushort)(byteNum / 2), out res);
                 item.RawData = DataAlgorithm.ShortArrayToByteArray(res);
             });
         }
@@ -216,17 +216,17 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
         /// <summary>
         /// 初始化指令数据:计算数据以节省计算量
         /// </summary>
-        /// <param name="slaveAdds">已设置通道的信息</param>
+        /// <param name="axisNos">已设置通道的信息</param>
         /// <param name="channelConfig"></param>
         /// <returns></returns>
-        public static List<ChannelConfigAndData> ProcessSampleData(List<byte> slaveAdds, List<ChannelConfigInfo> channelConfig)
+        public static List<ChannelConfigAndData> ProcessSampleData(List<byte> axisNos, List<ChannelConfigInfo> channelConfig)
         {
             // Builds one entry per axis that has channels. The passed configs are changed in
             // place, because PartIndex is written on them.
             var tmpList = new List<ChannelConfigAndData>();
-            slaveAdds.ForEach(slaveAdd =>
+            axisNos.ForEach(axisNo =>
             {
-                var tmpChannelConfig = channelConfig.FindAll(item => item.AxisConfig == slaveAdd);
+                var tmpChannelConfig = channelConfig.FindAll(item => item.AxisConfig == axisNo);
                 if (tmpChannelConfig.Count == 0)
                 {
                     return;
@@ -244,7 +244,7 @@ namespace ServoNetworkDebug.QuickAdjusting.Monitor
                 }
                 var tmpChannel = new ChannelConfigAndData
                 {
-                    Axis = slaveAdd,
+                    Axis = axisNo,
                     ChannelConfig = tmpChannelConfig,
                     SumLength = sum,
                     Address = SampleAddress,
