@@ -436,12 +436,12 @@ namespace ServoNetworkDebug
                     }
                     catch { }
                 }
-                var item10 = p1Namestr[p1Namestr.Count - 2];
-                var item11 = p1Namestr[p1Namestr.Count - 1];
+                var p1_63Name = p1Namestr[p1Namestr.Count - 2];
+                var p1_64Name = p1Namestr[p1Namestr.Count - 1];
                 try
                 {
-                    var param = data.FindParam(item10);
-                    var index = defaultList.FindIndex(item => item.SerialNumber == item10);
+                    var param = data.FindParam(p1_63Name);
+                    var index = defaultList.FindIndex(item => item.SerialNumber == p1_63Name);
                     if (index != -1)
                     {
                         // P1-63 takes the low four decimal digits and P1-64 takes the rest. For
@@ -453,8 +453,8 @@ namespace ServoNetworkDebug
                 catch { }
                 try
                 {
-                    var param = data.FindParam(item11);
-                    var index = defaultList.FindIndex(item => item.SerialNumber == item11);
+                    var param = data.FindParam(p1_64Name);
+                    var index = defaultList.FindIndex(item => item.SerialNumber == p1_64Name);
                     if (index != -1)
                     {
                         defaultList[index].Value = NetworkUtility.CheckUnsigned(param.IsUnsigned, backUpData[p1Namestr.Count - 1]) / 10000;

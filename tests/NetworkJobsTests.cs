@@ -298,7 +298,7 @@ namespace Tests
             Assert.Equal(new object[] { "ID-2：DS5C-20P4-PTA", "Axis-1", "P0-13", "电子齿轮比分子", 8, 3 }, row);
 
             // Another series on station 2.
-            _form._network.ServoList[2].ServoInfo.Servoseries = 52;
+            _form._network.ServoList[2].ServoInfo.Servoseries = (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5L;
             var messages = new List<string>();
             Assert.Empty(Compare("两台驱动器", null, messages));
             Assert.Equal(new[] { "两者驱动器的机型不一致!" }, messages);

@@ -99,10 +99,10 @@ namespace Tests
         [Fact]
         public void ModelsCompareWithTheirSeriesPairs()
         {
-            var c = new DeviceInfo { Servotype = "DS5C-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5C, SerialNo = 49, Firmversion = "3710" };
-            var c1 = new DeviceInfo { Servotype = "DS5C1-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5C1, SerialNo = 49, Firmversion = "3740" };
-            var l = new DeviceInfo { Servotype = "DS5L-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5L, SerialNo = 49, Firmversion = "3710" };
-            var l1 = new DeviceInfo { Servotype = "DS5L1-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5L1, SerialNo = 49, Firmversion = "3710" };
+            var c = new DeviceInfo { Servotype = "DS5C-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5C, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3710" };
+            var c1 = new DeviceInfo { Servotype = "DS5C1-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5C1, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3740" };
+            var l = new DeviceInfo { Servotype = "DS5L-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5L, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3710" };
+            var l1 = new DeviceInfo { Servotype = "DS5L1-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5L1, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3710" };
             Assert.True(c.IsSameModel(c1));
             Assert.True(c.isDS5CWithDS5C1);
             Assert.True(l.IsSameModel(l1));
@@ -110,7 +110,7 @@ namespace Tests
             Assert.False(c.IsSameModel(l));
             Assert.True(c.IsThermalPowerParas("3740"));
             Assert.False(c.IsThermalPowerParas("3730"));
-            Assert.False(new DeviceInfo { Servoseries = (int)DeviceInfo.ServoModel.DS3, SerialNo = 49, Firmversion = "3710" }.IsThermalPowerParas("3740"));
+            Assert.False(new DeviceInfo { Servoseries = (int)DeviceInfo.ServoModel.DS3, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3710" }.IsThermalPowerParas("3740"));
         }
 
         [Fact]
@@ -144,7 +144,7 @@ namespace Tests
         [Fact]
         public void AxisParametersAndSafeListsSurviveAnXmlFile()
         {
-            var device = new DeviceInfo { Servotype = "DS5C-20P4-PTA", Servoseries = 54, SerialNo = 49, Firmversion = "3710" };
+            var device = new DeviceInfo { Servotype = "DS5C-20P4-PTA", Servoseries = (int)DeviceInfo.ServoModel.DS5C, SerialNo = (int)DeviceInfo.SerialType.Normal, Firmversion = "3710" };
             var data = new SaveSevroPgroupData();
             data.Clone(device, new Dictionary<int, List<ServoParaVal>> { { 0, new List<ServoParaVal> { new ServoParaVal("P0-01", 3), new ServoParaVal("P0-02", 4) } }, { 1, new List<ServoParaVal> { new ServoParaVal("P0-01", 5) } } },
                 new Dictionary<int, List<ServoParaVal>>(), new Dictionary<int, List<ServoParaVal>>());
