@@ -25,27 +25,27 @@ namespace ServoWaveformCurve
         /// 通道配置
         /// </summary>
         /// <param name="slaveAdd">伺服轴station num</param>
-        /// <param name="a">配置的采样通道</param>
+        /// <param name="cbx">配置的采样通道</param>
         /// <param name="axis">选择的采样轴station num</param>
         /// <param name="index">输入通道值的index</param>
-        public void SetChannel(List<byte> slaveAdd, ComboBox a, int axis, int index)
+        public void SetChannel(List<byte> slaveAdd, ComboBox cbx, int axis, int index)
         {
             // Skips the write when no port is open or when both the channel text and the axis
             // match what is already saved for this slot.
-            if (!InteractiveInterface.IsSerialPortOpen() || (a.Text == SaveConfig.SamplingChannal[index] && axis == SaveConfig.ChannelStationNo[index]))
+            if (!InteractiveInterface.IsSerialPortOpen() || (cbx.Text == SaveConfig.SamplingChannal[index] && axis == SaveConfig.ChannelStationNo[index]))
             {
                 return;
             }
-            var rpi = CurveUtility.ChannelParaData(a, index);
+            var rpi = CurveUtility.ChannelParaData(cbx, index);
             try
             {
                 // Clears the chart flags for all four charts because the old curves no longer
                 // match the new channel layout.
                 CurveAcquisition.CurveCollection.Instance.HasChart = new[] { false, false, false, false };
                 InteractiveInterface.LogReset("配置通道\n");
-                if (!String.IsNullOrEmpty(a.Text))
+                if (!String.IsNullOrEmpty(cbx.Text))
                 {
-                    SaveConfig.ChannelConfig[index] = SamplingChannel(slaveAdd, GetChannelVal(a), axis, rpi);
+                    SaveConfig.ChannelConfig[index] = SamplingChannel(slaveAdd, GetChannelVal(cbx), axis, rpi);
                     SaveConfig.ChannelStationNo[index] = (short)axis;
                 }
                 else
@@ -74,17 +74,17 @@ namespace ServoWaveformCurve
         /// 触发通道配置
         /// </summary>
         /// <param name="slaveAdds"> </param>
-        /// <param name="a">配置的触发通道</param>
+        /// <param name="cbx">配置的触发通道</param>
         /// <param name="axis">选择的采样轴station num</param>
-        public void SetTriggerChannel(List<byte> slaveAdds, ComboBox a, int axis)
+        public void SetTriggerChannel(List<byte> slaveAdds, ComboBox cbx, int axis)
         {
             if (!InteractiveInterface.IsSerialPortOpen())
                 return;
             try
             {
-                if (!String.IsNullOrEmpty(a.Text))
+                if (!String.IsNullOrEmpty(cbx.Text))
                 {
-                    var channel = GetChannelVal(a);
+                    var channel = GetChannelVal(cbx);
                     // An unchanged trigger channel returns early, and the finally block still
                     // re-reads P8-19 from every slave.
                     if (channel == SaveConfig.TriggerChannel)
@@ -136,14 +136,14 @@ namespace ServoWaveformCurve
         /// <summary>
         /// 从下拉框读取通道值
         /// </summary>
-        /// <param name="a"></param>
+        /// <param name="cbx"></param>
         /// <returns></returns>
-        internal static short GetChannelVal(ComboBox a)
+        internal static short GetChannelVal(ComboBox cbx)
         {
             // A name found in the list maps to its stored value; any other text is read as
             // hexadecimal, so "1A" gives 26, and text that is not hex throws, which the callers
             // catch as a configuration error.
-            return CurveUtility.IsExistNameInComboBox(a) ? (short)a.GetComboBoxItemValue(a.Text) : short.Parse(a.Text, NumberStyles.HexNumber);
+            return CurveUtility.IsExistNameInComboBox(cbx) ? (short)cbx.GetComboBoxItemValue(cbx.Text) : short.Parse(cbx.Text, NumberStyles.HexNumber);
         }
         /// <summary>
         /// 判断是否需要添加虚轴通道
@@ -381,7 +381,7 @@ namespace ServoWaveformCurve
                 }
             });
         }
-        private void RefreshChannelInfo(ComboBox a, int i)
+        private void RefreshChannelInfo(ComboBox cbx, int i)
         {
             // With no saved channel codes there is nothing to show, and the combo box text stays
             // as it is.
@@ -390,16 +390,16 @@ namespace ServoWaveformCurve
                 return;
             }
             var val = SaveConfig.ChannelConfig[i];
-            RefreshChannelInfo(a, val, i);
+            RefreshChannelInfo(cbx, val, i);
         }
 
-        public void RefreshChannelInfo(ComboBox a, short val, int i)
+        public void RefreshChannelInfo(ComboBox cbx, short val, int i)
         {
-            var res = CurveUtility.IsExistNameInComboBox(a, val);
+            var res = CurveUtility.IsExistNameInComboBox(cbx, val);
             // A known code shows its list name. An unknown negative code shows its name, or "不采样"
             // if it has none. An unknown positive code shows as hexadecimal, the same format
             // GetChannelVal parses.
-            SaveConfig.SamplingChannal[i] = res ? a.GetComboBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(a.GetComboBoxItemName(val))?Lang.Tr("不采样"): a.GetComboBoxItemName(val)) : Convert.ToString(val, 16));
+            SaveConfig.SamplingChannal[i] = res ? cbx.GetComboBoxItemName(val.ToString()) : (val <0 ? (string.IsNullOrEmpty(cbx.GetComboBoxItemName(val))?Lang.Tr("不采样"): cbx.GetComboBoxItemName(val)) : Convert.ToString(val, 16));
         }
     }
 }

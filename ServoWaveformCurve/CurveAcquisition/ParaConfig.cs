@@ -1066,19 +1066,19 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// <summary>
         /// 手动修改通道配置后自动检测采样数据
         /// </summary>
-        /// <param name="c"></param>
-        private void ManualConfiguration(ComboBox c)
+        /// <param name="cbx"></param>
+        private void ManualConfiguration(ComboBox cbx)
         {
             if (InteractiveInterface.GetAxisList == null)
             {
                 return;
             }
-            var cbxIndex = _channelSet.IndexOf(c);
+            var cbxIndex = _channelSet.IndexOf(cbx);
             var hasItem = CurveUtility.IsExistNameInComboBox(_stationNo[cbxIndex]);
 
             var stationNo = hasItem ? Util.GetComboBoxItemValue(_stationNo[cbxIndex], _stationNo[cbxIndex].Text) : 0;
 
-            _sampleConfig.SetChannel(InteractiveInterface.GetAxisList(), c, stationNo, cbxIndex);
+            _sampleConfig.SetChannel(InteractiveInterface.GetAxisList(), cbx, stationNo, cbxIndex);
             WriteSampleTime(true);
         }
         #endregion
@@ -1159,14 +1159,14 @@ namespace ServoWaveformCurve.CurveAcquisition
         /// <summary>
         /// 设置界面通道的颜色
         /// </summary>
-        private void SetColor(Control a, int curveIndex, int panelIndex)
+        private void SetColor(Control button, int curveIndex, int panelIndex)
         {
             if (_colorDialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
 
-            a.BackColor = _colorDialog.Color;
+            button.BackColor = _colorDialog.Color;
             _isNeedChange.Clear();
 
             var colorChange = new CurveAttribute
@@ -1179,7 +1179,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            colorChange.CurveColor = a.BackColor;
+            colorChange.CurveColor = button.BackColor;
 
             if (ChangeCurveColor != null)
             {
@@ -1187,7 +1187,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             }
         }
 
-        private void SetShowState(CheckBox a, int curveIndex, int panelIndex)
+        private void SetShowState(CheckBox checkBox, int curveIndex, int panelIndex)
         {
             _isNeedChange.Clear();
             var showChange = new CurveAttribute
@@ -1200,7 +1200,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             {
                 return;
             }
-            showChange.ShowState = a.Checked;
+            showChange.ShowState = checkBox.Checked;
 
             if (ChangeCurveVisible != null)
             {

@@ -37,35 +37,35 @@ namespace ServoWaveformCurve.Definition
             { -2, "速度变化率" },
         };
 
-        private static List<ItemStruct> Items(ComboBox a)
+        private static List<ItemStruct> Items(ComboBox cbx)
         {
-            return a.Items.OfType<ItemStruct>().ToList();
+            return cbx.Items.OfType<ItemStruct>().ToList();
         }
 
-        internal static RealParaItem ChannelParaData(ComboBox a, int index)
+        internal static RealParaItem ChannelParaData(ComboBox cbx, int index)
         {
             return InteractiveInterface.GetParamInfo(string.Format("P8-{0:D2}", index));
         }
 
-        internal static bool IsExistNameInComboBox(ComboBox a)
+        internal static bool IsExistNameInComboBox(ComboBox cbx)
         {
-            return Items(a).Exists(item => item.Name == a.Text);
+            return Items(cbx).Exists(item => item.Name == cbx.Text);
         }
 
-        internal static bool IsExistNameInComboBox(ComboBox a, short val)
+        internal static bool IsExistNameInComboBox(ComboBox cbx, short val)
         {
-            return Items(a).Exists(item => item.Value is int && item.IntValue == val);
+            return Items(cbx).Exists(item => item.Value is int && item.IntValue == val);
         }
 
         /// <summary>下拉框显示的通道值：列表中的名称取其值，否则按十六进制读取，空或无效为0</summary>
-        internal static short GetChannelConfigVal(ComboBox a)
+        internal static short GetChannelConfigVal(ComboBox cbx)
         {
-            if (IsExistNameInComboBox(a))
+            if (IsExistNameInComboBox(cbx))
             {
-                return (short)a.GetComboBoxItemValue(a.Text);
+                return (short)cbx.GetComboBoxItemValue(cbx.Text);
             }
             short val;
-            return short.TryParse(a.Text, NumberStyles.HexNumber, null, out val) ? val : (short)0;
+            return short.TryParse(cbx.Text, NumberStyles.HexNumber, null, out val) ? val : (short)0;
         }
 
         /// <summary>按通道配置增减虚拟通道：只有来源通道已配置时才可选</summary>
@@ -84,28 +84,28 @@ namespace ServoWaveformCurve.Definition
             });
         }
 
-        internal static void SetComboBoxText(ComboBox a, short val)
+        internal static void SetComboBoxText(ComboBox cbx, short val)
         {
-            SetComboBoxText(a, val, null);
+            SetComboBoxText(cbx, val, null);
         }
 
         /// <summary>显示值为val的项；不在列表中的正数显示为十六进制，无法显示时调用notFound</summary>
-        internal static void SetComboBoxText(ComboBox a, short val, Utility.Action notFound)
+        internal static void SetComboBoxText(ComboBox cbx, short val, Utility.Action notFound)
         {
-            var index = Items(a).FindIndex(item => item.Value is int && item.IntValue == val);
+            var index = Items(cbx).FindIndex(item => item.Value is int && item.IntValue == val);
             if (index != -1)
             {
-                a.SelectedIndex = a.Items.IndexOf(Items(a)[index]);
+                cbx.SelectedIndex = cbx.Items.IndexOf(Items(cbx)[index]);
                 return;
             }
-            if (val > 0 && a.DropDownStyle != ComboBoxStyle.DropDownList)
+            if (val > 0 && cbx.DropDownStyle != ComboBoxStyle.DropDownList)
             {
-                a.Text = Convert.ToString(val, 16);
+                cbx.Text = Convert.ToString(val, 16);
                 return;
             }
-            if (a.Items.Count > 0 && a.DropDownStyle != ComboBoxStyle.DropDownList)
+            if (cbx.Items.Count > 0 && cbx.DropDownStyle != ComboBoxStyle.DropDownList)
             {
-                a.SelectedIndex = 0;
+                cbx.SelectedIndex = 0;
             }
             if (notFound != null)
             {
