@@ -659,9 +659,9 @@ namespace ServoNetworkDebug
                     mbiTmp.Ratedspeed = result1[2].ToString();
                     mbiTmp.Maxspeed = result1[3].ToString();
                     // Currents are read in hundredths. For example, 350 gives 3.50 A.
-                    mbiTmp.Ratedcurrent = result1[8] / (decimal)100;
-                    mbiTmp.Peakcurrent = result1[9] / (decimal)100;
-                    mbiTmp.Ratedtorque = (result1[10] / (double)(100)).ToString(CultureInfo.CurrentCulture);
+                    mbiTmp.Ratedcurrent = result1[8] / 100m;
+                    mbiTmp.Peakcurrent = result1[9] / 100m;
+                    mbiTmp.Ratedtorque = (result1[10] / 100.0).ToString(CultureInfo.CurrentCulture);
                     // Old-encoder resolution is a 32-bit count, low word first. For example,
                     // 0x0000 and 0x0002 give 131072.
                     mbiTmp.Feedprecision = ((UInt16)result1[4] + (Convert.ToInt32((UInt16)result1[5]) << 16)).ToString();
@@ -670,9 +670,9 @@ namespace ServoNetworkDebug
                 {
                     mbiTmp.Ratedspeed = result1[5].ToString();
                     mbiTmp.Maxspeed = result1[6].ToString();
-                    mbiTmp.Ratedcurrent = result1[9] / (decimal)100;
-                    mbiTmp.Peakcurrent = result1[10] / (decimal)100;
-                    mbiTmp.Ratedtorque = (result1[12] / (double)(100)).ToString(CultureInfo.CurrentCulture);
+                    mbiTmp.Ratedcurrent = result1[9] / 100m;
+                    mbiTmp.Peakcurrent = result1[10] / 100m;
+                    mbiTmp.Ratedtorque = (result1[12] / 100.0).ToString(CultureInfo.CurrentCulture);
                     // New-encoder resolution is stored as a bit count. For example, 17 gives 2^17
                     // = 131072.
                     mbiTmp.Feedprecision = Math.Pow(2, result1[7]).ToString(CultureInfo.CurrentCulture);
