@@ -1087,16 +1087,16 @@ namespace ServoNetworkDebug
                 var forbidFlag = this.ForbidParams.Exists(tmp => m.SerialNumber.Contains(tmp));
 
                 var info = this.ParameterInfo.FindParam(m.SerialNumber);
-                // New-style status allows changes while running for states 0 and 3. Old-style
-                // status blocks only state 1.
-                var changeStatus = this.ServoInfo.IsShowNewParamStatus
+                // New-style status locks states RP and RPRST while the axis runs. Old-style status
+                // locks every state but None.
+                var lockedWhileRunning = this.ServoInfo.IsShowNewParamStatus
                     ? info.ChangeState == (int)AllParameter.ChangeState.RP || info.ChangeState == (int)AllParameter.ChangeState.RPRST
                     : info.ChangeState != (int)AllParameter.ChangeState.None;
                 // An item is read-only when it is forbidden, or when its axis is running and its
-                // state does not allow changes. The flag must equal isReadOnly for the item to be
+                // state does not allow changes. Only items whose readOnly equals isReadOnly are
                 // included.
-                var temp = this.GetEnableState((byte)m.AxisNum) && changeStatus || forbidFlag;
-                if (temp != (isReadOnly))
+                var readOnly = this.GetEnableState((byte)m.AxisNum) && lockedWhileRunning || forbidFlag;
+                if (readOnly != (isReadOnly))
                 {
                     return;
                 }

@@ -395,7 +395,7 @@ namespace ServoWaveformCurve
 
         public void RefreshChannelInfo(ComboBox cbx, short val, int i)
         {
-            var res = CurveUtility.IsExistNameInComboBox(cbx, val);
+            var res = CurveUtility.IsExistValueInComboBox(cbx, val);
             // A known code shows its list name. An unknown negative code shows its name, or "不采样"
             // if it has none. An unknown positive code shows as hexadecimal, the same format
             // GetChannelVal parses.

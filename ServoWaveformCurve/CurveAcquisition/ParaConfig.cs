@@ -472,7 +472,7 @@ namespace ServoWaveformCurve.CurveAcquisition
             _sampleConfig.SaveToFile(file);
 
             var itemstruct = new ItemStruct { Name = configurationName };
-            CurveUtility.IsSameName(cbxSave, itemstruct);
+            CurveUtility.InsertIfNewName(cbxSave, itemstruct);
 
             if (cbxSave.Items.Count <= 20)
             {

@@ -52,7 +52,7 @@ namespace ServoWaveformCurve.Definition
             return Items(cbx).Exists(item => item.Name == cbx.Text);
         }
 
-        internal static bool IsExistNameInComboBox(ComboBox cbx, short val)
+        internal static bool IsExistValueInComboBox(ComboBox cbx, short val)
         {
             return Items(cbx).Exists(item => item.Value is int && item.IntValue == val);
         }
@@ -113,7 +113,7 @@ namespace ServoWaveformCurve.Definition
             }
         }
 
-        internal static void IsSameName(ComboBox cbxSave, ItemStruct item)
+        internal static void InsertIfNewName(ComboBox cbxSave, ItemStruct item)
         {
             if (Items(cbxSave).Exists(o => o.Name == item.Name))
             {
